@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class incrementTutorial : MonoBehaviour {
+	
+	public GameObject cameraPivot;
+	bool isTurned;
+	public GameObject Player;
+	public GameObject jumpToHandTransition;
+	public static bool ReadySneakOut;
+	public static bool finalHandJump = false;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void  OnTriggerEnter(Collider other){
+	
+		// On level 1 and level 12 the trigger starts the camera turn; on level 2 it sets the
+		// tutorial step.
+		if (Constants.Selected_Level == 1){
+			isTurned = true;
+		}
+		else if (Constants.Selected_Level == 2 && !Controller3DExample.readyForHandJump){
+			// Step 5 before the jump is crossed, step 6 after it.
+			Constants.tutorialIncremental = 5;
+			if(tutorialScripts.jumpCrossed) {
+				Constants.tutorialIncremental = 6;
+			}
+		}
+		else if (Constants.Selected_Level == 2 && Controller3DExample.readyForHandJump && !finalHandJump){
+			if (tutorialScripts.jumpCrossed){
+				Constants.tutorialIncremental = 7;
+			}
+		}
+		else if (Constants.Selected_Level == 12) {
+			isTurned = true;
+		}
+	}
+
+	void OnTriggerExit(Collider other)
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+			if (isTurned) {
+					// Turns the pivot toward yaw 90. Quaternion x and z are passed in as if they
+					// were Euler angles.
+					cameraPivot.transform.localRotation = 
+							Quaternion.Lerp (cameraPivot.transform.localRotation, 
+						Quaternion.Euler (cameraPivot.transform.localRotation.x, 90f, cameraPivot.transform.localRotation.z)
+						, Time.deltaTime * 2.5f);
+				}
+
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class level7EscapePoint : MonoBehaviour {
+	public GameObject EscapePoint;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void EnableEscapePoint()
+	{
+		// Switches the escape point on; it is meant to be called by other scripts or events.
+		EscapePoint.SetActive (true);
+
+	}
+}
