@@ -62,10 +62,12 @@ namespace UnityEngine
 	}
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity, angularVelocity, inertiaTensor = Vector3.one;
 		public bool isKinematic, useGravity = true, freezeRotation;
 		public float mass = 1f;
 		public RigidbodyConstraints constraints;
+		public bool IsSleeping { get; private set; }
+		public void WakeUp() { IsSleeping = false; }
 	}
 	public class HingeJoint : Component
 	{

@@ -162,7 +162,7 @@ namespace UnityEngine
 			for (Transform t = transform; t != null; t = t.parent)
 			{
 				T found = t.gameObject.GetComponent<T>();
-				if (found != null && t.gameObject.activeInHierarchy) return found;
+				if (found != null) return found;
 			}
 			return default(T);
 		}
