@@ -75,7 +75,7 @@ public class DoorUnlocking : MonoBehaviour {
 					Constants.DoorOpened=true;
 					// Allow The Partner to Move
 					PlayerPartner.GetComponent<NavMeshAgent>().enabled = true;
-					PlayerPartner.GetComponent<Civilian>().ismovingPartnerLevel=true;
+					PlayerPartner.GetComponent<civillanCinematics>().ismovingPartnerLevel=true;
 
 			// In riot mode, level 7 also enables its escape point when a door is unlocked.
 			if(Constants.SelectedGameMode==Constants.GAME_MODE.RIOT && Constants.Selected_Level==7) {

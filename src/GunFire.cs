@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using assets.scripts.lib.events;
 
 public class GunFire : MonoBehaviour
 {	

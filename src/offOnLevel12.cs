@@ -1,5 +1,4 @@
 using System;
-using P31.RestKit.JSONTypes;
 using UnityEngine;
 using Object = System.Object;
 

@@ -1,7 +1,4 @@
-using P31.RestKit.SampleGame;
 using UnityEngine;
-using P31.RestKit;
-using P31.RestKit.JSONTypes;
 
 public class passwordpanel : MonoBehaviour {
 

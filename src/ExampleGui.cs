@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ExampleGui : MonoBehaviour
+{
+	public Camera camera;
+	public Transform target;
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>The gameplay HUD: its items, the cart button and the end-of-level panels.</summary>
+public class HudScript : MonoBehaviour
+{
+	public GameObject hudItems;
+	public GameObject cartButton;
+	public GameObject levelCompletePanel;
+	public GameObject gameOverPanel;
+
+	/// <summary>Shows the level-complete panel and unlocks the next level.</summary>
+	public void lvlComplete (bool completed)
+	{
+		if (!completed)
+		{
+			return;
+		}
+		PreferenceManager.setLevelUnlocked(Constants.Selected_Level + 1);
+		hudItems.SetActive(false);
+		levelCompletePanel.SetActive(true);
+		GAManager.Instance.LogDesignEvent("LevelComplete:Mission" + Constants.Selected_Level);
+	}
+
+	public void gameOver ()
+	{
+		hudItems.SetActive(false);
+		gameOverPanel.SetActive(true);
+		GAManager.Instance.LogDesignEvent("GameOver:Mission" + Constants.Selected_Level);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LadderUpDown : MonoBehaviour
+{
+	public bool isReachedToDestination;
+	public bool isReachedToDestination2;
+}

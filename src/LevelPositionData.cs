@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LevelPositionData
+{
+	public Vector3 position;
+	public Vector3 rotation;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SmoothFollow : follow_new
+{
+	public bool isGolfCart;
+}

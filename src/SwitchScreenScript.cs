@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SwitchScreenScript : MonoBehaviour
+{
+	public static string Target;
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class hurdlesData
+{
+	public Vector3 position;
+	public Vector3 rotation;
+}
