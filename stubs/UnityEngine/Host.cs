@@ -73,10 +73,16 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += frame) Step(frame);
 		}
 
+		/// <summary>Unloads the scene, as a level load does: every object goes, with its coroutines and invokes.</summary>
+		public static void ClearScene()
+		{
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+		}
+
 		/// <summary>Clears every object, coroutine, invoke, time and PlayerPrefs for a fresh run.</summary>
 		public static void Reset()
 		{
-			Building = true;
 			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			Building = false;

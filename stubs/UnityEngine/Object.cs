@@ -53,6 +53,15 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in Host.SceneObjects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is T) found.Add((T)(object)c);
+			return found.ToArray();
+		}
 	}
 
 	public sealed class GameObject : Object
