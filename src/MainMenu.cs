@@ -452,7 +452,7 @@ public class MainMenu : MonoBehaviour
         Constants.IAPEventFlowString = "IAPScreen";
         GAManager.Instance.LogDesignEvent(Constants.IAPEventFlowString);
         isIAPView = true;
-        IAPScreen.MoveToPostion(0, false, 0.0f, () => { IAPScreen.SendMessage("onGetCash"); });
+        IAPScreen.MoveToPostion(0, false, 0.0f, () => { IAPScreen.SendMessage("onGetCash"); SetIgnoreInput(false); });
     }
 
     public void OnBackButtonPressed()
