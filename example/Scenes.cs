@@ -203,6 +203,8 @@ namespace Example
 				g.weapon.bloodSplat = (GameObject)Resources.Load("particleEffects/BloodSplat", typeof(GameObject));
 				events.weapon = g.weapon;
 				WeaponCollisionCheck leg = Add<WeaponCollisionCheck>("LegWeapon", player.transform);
+				leg.gameObject.AddComponent<BoxCollider>();
+				leg.self = g.weapon.self;
 				leg.bloodSplat = g.weapon.bloodSplat;
 				events.LegWeapon = leg;
 				events.swingSound = c.footsteps;

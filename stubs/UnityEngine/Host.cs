@@ -222,6 +222,7 @@ namespace UnityEngine
 		{
 			if (!obj) return;
 			GameObject go = obj as GameObject;
+			if (!(obj is GameObject) && !(obj is Component)) { obj.destroyed = true; return; }
 			if (go == null)
 			{
 				Component c = (Component)obj;
