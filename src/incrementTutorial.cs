@@ -32,6 +32,10 @@ public class incrementTutorial : MonoBehaviour {
 				Constants.tutorialIncremental = 7;
 			}
 		}
+		else if (Constants.Selected_Level == 3) {
+			// Step 9 at the pipe; once sneaking in it (ReadySneakOut), step 11 at its end.
+			Constants.tutorialIncremental = ReadySneakOut ? 11 : 9;
+		}
 		else if (Constants.Selected_Level == 12) {
 			isTurned = true;
 		}

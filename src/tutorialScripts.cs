@@ -162,6 +162,10 @@ public GameObject PropSciFiGun;
         {
             sneakButtonTutorial();
         }
+        else if ((Constants.Selected_Level == 4) && (PreferenceManager.getcarttutorial() != 1))
+        {
+            StartCoroutine(startguideForCart());
+        }
         else
 		{
         }
