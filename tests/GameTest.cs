@@ -17,6 +17,12 @@ public abstract class GameTest : IDisposable
 		Constants.SelectedGameMode = Constants.GAME_MODE.ESCAPE;
 		Constants.OnNextPressed = false;
 		Constants.isFirstGameLaunch = true;
+		// The game's own static flags, which a fresh start of the app clears.
+		Controller3DExample.readyForHandJump = false;
+		tutorialScripts.jumpCrossed = false;
+		incrementTutorial.finalHandJump = false;
+		incrementTutorial.ReadySneakOut = false;
+		movementOffLeftRight.isflag = false;
 	}
 
 	public void Dispose() { Host.Reset(); }
