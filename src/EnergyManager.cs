@@ -45,9 +45,7 @@ public class EnergyManager
 
 	public static void UseEnergy ()
 	{
-		int energy = Regenerate();
-		if (energy >= MAX_ENERGY) LastPointTime = Now;
-		PlayerPrefs.SetInt("Energy", Mathf.Max(0, energy - 1));
+		PlayerPrefs.SetInt("Energy", Mathf.Max(0, Regenerate() - 1));
 	}
 
 	public static void incEnergy ()

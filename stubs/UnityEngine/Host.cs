@@ -67,7 +67,7 @@ namespace UnityEngine
 				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
 		}
 
-		/// <summary>Runs frames of the given length until the given seconds of scaled-or-not time have passed.</summary>
+		/// <summary>Runs frames of the given length (default 0.02 s) for the given seconds.</summary>
 		public static void Run(float seconds, float frame = 0.02f)
 		{
 			for (float t = 0; t < seconds - 1e-4f; t += frame) Step(frame);
