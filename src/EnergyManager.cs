@@ -26,7 +26,6 @@ public class EnergyManager
 		long last = LastPointTime, now = Now;
 		if (energy >= MAX_ENERGY)
 		{
-			LastPointTime = now;
 			return energy;
 		}
 		int earned = (int)((now - last) / SECONDS_PER_ENERGY);
@@ -45,7 +44,10 @@ public class EnergyManager
 
 	public static void UseEnergy ()
 	{
-		PlayerPrefs.SetInt("Energy", Mathf.Max(0, Regenerate() - 1));
+		int energy = Regenerate();
+		// A full bar starts its regeneration clock at the first point spent.
+		if (energy >= MAX_ENERGY) LastPointTime = Now;
+		PlayerPrefs.SetInt("Energy", Mathf.Max(0, energy - 1));
 	}
 
 	public static void incEnergy ()
