@@ -175,10 +175,9 @@ public class AttackAnimationEventReciever : MonoBehaviour
 	private void OnWeaponAttackStart()
 	{
 		Constants.AttackEnabled = false;
-		// StopCoroutine with a new enumerator instance does not match the running one, so an
-		// earlier fallback may still fire.
-		StopCoroutine(EnableAttackOnException());
-		StartCoroutine(EnableAttackOnException());
+		// Started and stopped by name, so an earlier fallback cannot fire inside this swing.
+		StopCoroutine("EnableAttackOnException");
+		StartCoroutine("EnableAttackOnException");
 		if (weapon != null)
 		{
 			weapon.enableCollider();

@@ -37,10 +37,10 @@ public class CivilianPetrol : MonoBehaviour {
 		// Set the agent to go to the currently selected destination.
 		agent.destination = points[destPoint].position;
 		
-		// Choose a different random point as the next destination.
+		// Choose a different random point as the next destination; a single point stays.
 		
 		int destPoint_last = destPoint;
-		while (destPoint_last == destPoint) destPoint = Random.Range(0, points.Length);
+		while (points.Length > 1 && destPoint_last == destPoint) destPoint = Random.Range(0, points.Length);
 	}
 
 	/// <summary>

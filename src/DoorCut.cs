@@ -24,16 +24,16 @@ public class DoorCut : MonoBehaviour {
 			GameObject effect =(GameObject)Instantiate(Effect);
 			
 			effect.transform.position=col.contacts[0].point;
-			// Sound and the FileCutRemains decrement happen once per cut. The flag is reset 2 s
-			// after the hinge is removed, so a hit after that counts again.
+			// The sound plays once per cut; the flag is reset 2 s after the hinge is removed.
 			if (!is_sound_played) {
 				FileCutSound.Play();
 				is_sound_played = true;
-				Constants.FileCutRemains--;
 			}
 
+			// Only a bar whose hinge still stands counts as a cut.
 			if(gameObject.GetComponent<HingeJoint>())
 			{
+				Constants.FileCutRemains--;
 
 				Destroy(gameObject.GetComponent<HingeJoint>());
 				StartCoroutine(unFreezeAllConstrains(col.gameObject));

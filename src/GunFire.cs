@@ -30,7 +30,7 @@ public class GunFire : MonoBehaviour
 	{
 	}
 
-	int bullet = 1;
+	int bullet = 0;
 
 	IEnumerator ShotLaser(GameObject Hit)
 	{
@@ -68,8 +68,7 @@ public class GunFire : MonoBehaviour
 			StartCoroutine(ShotLaser(Hit));
 			gunfiresound.Play();
 			bullet++;
-			// bullet starts at 1 and is raised before the check, so reload plays after shots 4, 9,
-			// 14 and so on.
+			// Reload plays after every fifth shot: 5, 10, 15 and so on.
 			if(bullet % 5 == 0)
 			{
 				Invoke("playReloadSound",0.3f);

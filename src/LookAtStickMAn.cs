@@ -27,7 +27,7 @@ public class LookAtStickMAn : MonoBehaviour {
 	{
 		angles = transform.rotation;
 		transform.LookAt(target);
-		transform.rotation = Quaternion.Euler(angles.x, transform.rotation.y +baseOffsetAngle+180f, angles.z);
+		transform.rotation = Quaternion.Euler(angles.eulerAngles.x, transform.eulerAngles.y +baseOffsetAngle+180f, angles.eulerAngles.z);
 	}
 
 }

@@ -20,14 +20,14 @@ public class Tank3DEncounter : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.CompareTag("MoPubManager"))
+		if (base.enabled && other.CompareTag("MoPubManager"))
 		{
 			if (OnTankEncounter != null)
 			{
 				OnTankEncounter(Id);
 			}
 			// Disabling the component marks the encounter as used; Unity still delivers trigger
-			// messages to disabled scripts, so this flag alone does not block repeats.
+			// messages to disabled scripts, so the check above blocks repeats.
 			base.enabled = false;
 		}
 	}

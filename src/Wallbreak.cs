@@ -24,20 +24,20 @@ public class Wallbreak : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The strength check runs before this hit is counted, so the wall turns dynamic and disables
-	/// this script only on the first collision after three hammer or rod hits.
+	/// The strength check runs after this hit is counted, so the third hammer or rod hit turns the
+	/// wall dynamic and disables this script.
 	/// </summary>
 	void OnCollisionEnter(Collision col){
-		if (Wall_Strenght <= 0) {
-			gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-			gameObject.GetComponent<Wallbreak> ().enabled = false;
-		}
-
 		if ((col.collider.gameObject.tag==Constants.TANK3D_TAG_HAMMER) || (col.collider.gameObject.tag==Constants.TANK3D_TAG_ROD)) {
 			wall_break_sound.Play();
 				GameObject  effectClone = (GameObject)Instantiate(Effect);
 				effectClone.transform.position = col.contacts[0].point;
 				Wall_Strenght--;
+		}
+
+		if (Wall_Strenght <= 0) {
+			gameObject.GetComponent<Rigidbody> ().isKinematic = false;
+			gameObject.GetComponent<Wallbreak> ().enabled = false;
 		}
 	}
 }

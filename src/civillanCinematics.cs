@@ -88,8 +88,9 @@ public class civillanCinematics : MonoBehaviour {
     {
         if (collision.gameObject.tag == Constants.TANK3D_TAG_ENEMY_WEAPON)
         {
-            // The hit that finds health already at zero is the fatal one. killed then stays false,
-            // so the death sound and game over happen only once.
+            // The hit that takes health to zero is the fatal one. killed then stays false, so the
+            // death sound and game over happen only once.
+            if (health > 0) health--;
             if (health <= 0)
             {
                 if (killed == true)
@@ -107,8 +108,7 @@ public class civillanCinematics : MonoBehaviour {
             {
                 playSound(hitSound);
                 anim.SetBool("GotHit", true);
-                // Starting from 15 health, the sixteenth hit kills.
-                health--;
+                // Starting from 15 health, the fifteenth hit kills.
                 self.enabled = true;
             }
         }

@@ -49,11 +49,10 @@ public class incrementTutorial : MonoBehaviour {
 	void Update () {
 	
 			if (isTurned) {
-					// Turns the pivot toward yaw 90. Quaternion x and z are passed in as if they
-					// were Euler angles.
+					// Turns the pivot toward yaw 90, keeping its tilt and roll.
 					cameraPivot.transform.localRotation = 
 							Quaternion.Lerp (cameraPivot.transform.localRotation, 
-						Quaternion.Euler (cameraPivot.transform.localRotation.x, 90f, cameraPivot.transform.localRotation.z)
+						Quaternion.Euler (cameraPivot.transform.localEulerAngles.x, 90f, cameraPivot.transform.localEulerAngles.z)
 						, Time.deltaTime * 2.5f);
 				}
 

@@ -50,7 +50,7 @@ public class turnLightsOn : MonoBehaviour {
                 totalLights -=1;
             }
             number = start_position - i;
-            if (number >= 0)
+            if (i > 0 && number >= 0)
             {
                 Lights_List[number].SetActive(true);
                 totalLights -=1;

@@ -162,6 +162,9 @@ public class AdAndIntroTests : GameTest
 		encounter.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank", "MoPubManager"));
 		Assert.Equal(7, reported);
 		Assert.False(encounter.enabled);
+		reported = 0;
+		encounter.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank", "MoPubManager"));
+		Assert.Equal(0, reported);
 		Tank3DEncounter.OnTankEncounter = null;
 
 		Host.Step(0.25f);

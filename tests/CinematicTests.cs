@@ -147,8 +147,6 @@ public class CinematicTests : GameTest
 		partner.SendMessage("OnTriggerEnter", weapon);
 		partner.SendMessage("OnTriggerEnter", weapon);
 		Assert.Equal(0f, partner.health);
-		Assert.False(hud.gameOverPanel.activeSelf);
-		partner.SendMessage("OnTriggerEnter", weapon);
 		Assert.True(hud.gameOverPanel.activeSelf);
 		Assert.False(partner.ismovingPartnerLevel);
 

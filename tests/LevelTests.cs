@@ -53,7 +53,7 @@ public class LevelTests : GameTest
 		guard.transform.position = new Vector3(5, 3, 0);
 		guard.AddComponent<BoxCollider>();
 		HealthController health = guard.AddComponent<HealthController>();
-		health.health = 20;
+		health.health = 25;
 		AIController ai = guard.AddComponent<AIController>();
 		ai.lineofsight = new GameObject("Sight");
 		GameObject worker = new GameObject("Worker");
@@ -63,7 +63,7 @@ public class LevelTests : GameTest
 		gun.OnGunFired(worker, true);
 		Assert.Equal(100f, workerHealth.health);
 		gun.OnGunFired(guard, false);
-		Assert.Equal(15f, health.health);
+		Assert.Equal(20f, health.health);
 		Assert.True(ai.isAlert && ai.isNeedToChase);
 		Assert.Equal(7f, ai.AttackThreshold);
 		Assert.False(ai.lineofsight.activeSelf);
@@ -77,11 +77,14 @@ public class LevelTests : GameTest
 		AudioSource reload = GameObject.FindGameObjectWithTag("ReloadSound").GetComponent<AudioSource>();
 		for (int i = 0; i < 3; i++) gun.OnGunFired(guard, false);
 		Host.Run(0.5f, 0.05f);
+		Assert.False(reload.isPlaying);
+		gun.OnGunFired(guard, false);
+		Host.Run(0.5f, 0.05f);
 		Assert.True(reload.isPlaying);
 		Assert.Equal(0f, health.health);
 		Assert.Equal(1, Constants.enemieskilledinSession);
 		gun.OnGunFired(guard, false);
-		Assert.Equal(4, GameObject.FindGameObjectWithTag("GunSound").GetComponent<AudioSource>().PlayCount);
+		Assert.Equal(5, GameObject.FindGameObjectWithTag("GunSound").GetComponent<AudioSource>().PlayCount);
 	}
 
 	[Fact]
@@ -178,21 +181,23 @@ public class LevelTests : GameTest
 		Constants.FileCutRemains = 2;
 		Collision fileHit = Hit(file.AddComponent<BoxCollider>());
 		cut.SendMessage("OnCollisionEnter", fileHit);
-		cut.SendMessage("OnCollisionEnter", fileHit);
 		Assert.Equal(1, Constants.FileCutRemains);
 		Host.Step(0.1f);
 		Assert.Null(cut.GetComponent<HingeJoint>());
 		Host.Run(2.1f, 0.1f);
 		Assert.Equal(RigidbodyConstraints.None, cut.GetComponent<Rigidbody>().constraints);
+		cut.SendMessage("OnCollisionEnter", fileHit);
+		Assert.Equal(1, Constants.FileCutRemains);
 		cut1.SendMessage("OnCollisionEnter", fileHit);
 		Assert.Equal(0, Constants.FileCutRemains);
 		Host.Run(2.2f, 0.1f);
 		Assert.False(file.activeSelf);
 
 		Collision hammer = Hit(Col("Hammer", Constants.TANK3D_TAG_HAMMER));
-		for (int i = 0; i < 3; i++) wall.SendMessage("OnCollisionEnter", hammer);
-		Assert.True(wall.GetComponent<Rigidbody>().isKinematic);
+		for (int i = 0; i < 2; i++) wall.SendMessage("OnCollisionEnter", hammer);
 		wall.SendMessage("OnCollisionEnter", Hit(Col("Stone")));
+		Assert.True(wall.GetComponent<Rigidbody>().isKinematic);
+		wall.SendMessage("OnCollisionEnter", hammer);
 		Assert.False(wall.GetComponent<Rigidbody>().isKinematic);
 		Assert.False(wall.enabled);
 

@@ -14,7 +14,7 @@ public class MovingAndCameraTests : GameTest
 	[Fact]
 	public void CiviliansPatrolBetweenPointsAndWaitAtEach()
 	{
-		CivilianPetrol walker = null;
+		CivilianPetrol walker = null, escort = null;
 		Transform a = null, b = null;
 		Host.Build(() =>
 		{
@@ -25,6 +25,10 @@ public class MovingAndCameraTests : GameTest
 			a = At("A", new Vector3(0, 0, 3)).transform;
 			b = At("B", new Vector3(0, 0, -3)).transform;
 			walker.points = new[] { a, b };
+			escort = new GameObject("Escort").AddComponent<CivilianPetrol>();
+			escort.gameObject.AddComponent<Animator>();
+			escort.gameObject.AddComponent<NavMeshAgent>().enabled = false;
+			escort.points = new[] { a };
 		});
 		Animator anim = walker.GetComponent<Animator>();
 		NavMeshAgent agent = walker.GetComponent<NavMeshAgent>();
@@ -40,6 +44,8 @@ public class MovingAndCameraTests : GameTest
 		Assert.Equal(0.005f, anim.GetFloat("Translate"));
 		Host.Run(4f, 0.1f);
 		Assert.Equal(a.position, agent.destination);
+		Assert.Equal(a.position, escort.GetComponent<NavMeshAgent>().destination);
+		Assert.Equal(0f, escort.GetComponent<Animator>().GetFloat("Translate"));
 
 		GameObject player = new GameObject("Player") { tag = Constants.TANK3D_TAG_PLAYER };
 		walker.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
@@ -161,6 +167,7 @@ public class MovingAndCameraTests : GameTest
 			scaled = new GameObject("Scaled");
 			scaled.AddComponent<maintainLocalScale>();
 			pivot = new GameObject("CameraPivot");
+			pivot.transform.localEulerAngles = new Vector3(20, 0, 0);
 			incrementTutorial turn = new GameObject("TurnTrigger").AddComponent<incrementTutorial>();
 			turn.cameraPivot = pivot;
 			pointer = At("Pointer", new Vector3(0, 0, 10));
@@ -174,10 +181,11 @@ public class MovingAndCameraTests : GameTest
 		Assert.Equal(0f, flat.transform.eulerAngles.y, 1);
 		Assert.Equal(2.4f, scaled.transform.localScale.x);
 		Assert.Equal(180f, pointer.transform.eulerAngles.y, 1);
-		Assert.Equal(Quaternion.Euler(0, 190, 0).y, Quaternion.Euler(player.transform.eulerAngles).y, 3);
+		Assert.Equal(280f, player.transform.eulerAngles.y, 1);
 
 		GameObject.Find("TurnTrigger").SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
 		Host.Run(3f, 0.1f);
 		Assert.Equal(90f, pivot.transform.eulerAngles.y, 0);
+		Assert.Equal(20f, pivot.transform.eulerAngles.x, 0);
 	}
 }

@@ -36,7 +36,7 @@ public class PieceTests : GameTest
 		Assert.Equal(new[] { false, true, true, true, false }, System.Array.ConvertAll(lights.Lights_List, l => l.activeSelf));
 		Host.Run(0.55f, 0.1f);
 		Assert.Equal(new[] { true, true, true, true, true }, System.Array.ConvertAll(lights.Lights_List, l => l.activeSelf));
-		Assert.Equal(2, lights.audioSrc.PlayCount);
+		Assert.Equal(3, lights.audioSrc.PlayCount);
 	}
 
 	[Fact]

@@ -274,7 +274,11 @@ public class PlayerTests : GameTest
 		Assert.False(g.weapon.GetComponent<Collider>().enabled);
 		g.weapon.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(90f, health.health);
-		Host.Run(3.1f, 0.1f);
+		Host.Run(2f, 0.1f);
+		g.player.SendMessage("OnWeaponAttackStart");
+		Host.Run(1.1f, 0.1f);
+		Assert.False(Constants.AttackEnabled);
+		Host.Run(2f, 0.1f);
 		Assert.True(Constants.AttackEnabled);
 
 		g.player.SendMessage("OnDownDefenseStart");
