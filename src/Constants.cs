@@ -93,7 +93,6 @@ public class Constants
 		is_attacking = false;
 		PushButtonPressed = false;
 		PullButtonPressed = false;
-		isBackButtonDisabled = false;
 	}
 
 	public static string Return_Game_Mode ()

@@ -1,6 +1,7 @@
 using UnityEngine;
 
-/// <summary>Health of the player or an enemy; an enemy brought to 0 counts as killed.</summary>
+/// <summary>Health of the player or an enemy; an enemy brought to 0 counts as killed, a player
+/// brought to 0 dies and the game is over.</summary>
 public class HealthController : MonoBehaviour
 {
 	public float health = 100f;
@@ -15,6 +16,12 @@ public class HealthController : MonoBehaviour
 		if (health <= 0 && gameObject.tag == Constants.TANK3D_TAG_ENEMY)
 		{
 			Constants.enemieskilledinSession++;
+		}
+		Controller3DExample player = GetComponent<Controller3DExample>();
+		if (health <= 0 && player != null)
+		{
+			player.isDead = true;
+			GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>().gameOver();
 		}
 	}
 }

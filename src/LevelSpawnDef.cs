@@ -81,5 +81,11 @@ public class LevelSpawnDef : MonoBehaviour
 
 	public string password;
 
+	/// <summary>The level's password is the one the password panel checks.</summary>
+	void Start ()
+	{
+		Constants.Password = password;
+	}
+
 	public Transform TelePort;
 }

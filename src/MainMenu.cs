@@ -311,6 +311,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void OnPlayButtonPressed()
     {
+        OnPlayPressed();
         hideTapDaqMainmenuAd();
         LeanTween.rotateY(door, -70, 1);
         if (PreferenceManager.getMovementtutorial() != 1)
@@ -331,6 +332,7 @@ public class MainMenu : MonoBehaviour
         {
             PreferenceManager.setFirstLaunch();
             Constants.Selected_Level = 1;
+            OnLevel1Pressed();
             if (!Constants.OnNextPressed)
             {
                 GAManager.Instance.LogDesignEvent("SplashStart:MainMenuScreen:PlayButtonMainMenu");
@@ -461,7 +463,7 @@ public class MainMenu : MonoBehaviour
 		showTapDaqMainmenuAd ();
         print(currentView);
  
-        if (ignoreInput == true)
+        if (ignoreInput == true || Constants.isBackButtonDisabled)
         {
             return;
         }

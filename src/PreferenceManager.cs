@@ -25,13 +25,15 @@ public class PreferenceManager
 	public static void setitemBought (int item) { PlayerPrefs.SetInt("ItemBought" + item, 1); }
 	public static int getItemEquipped () { return PlayerPrefs.GetInt("ItemEquipped", 0); }
 	public static void setItemEquipped (int item) { PlayerPrefs.SetInt("ItemEquipped", item); }
-	public static int getWeaponEquipped () { return PlayerPrefs.GetInt("WeaponEquipped", 0); }
+	/// <summary>The equipped store item is the weapon.</summary>
+	public static int getWeaponEquipped () { return getItemEquipped(); }
 
 	public static int getPlayerCoins () { return PlayerPrefs.GetInt("PlayerCoins", 0); }
 	public static int getPlayerCash () { return PlayerPrefs.GetInt("PlayerCash", 0); }
 	public static void setPlayerCash (int cash) { PlayerPrefs.SetInt("PlayerCash", cash); }
 
 	public static int getEscapeLevel () { return PlayerPrefs.GetInt("EscapeLevel", 1); }
+	public static void setEscapeLevel (int level) { PlayerPrefs.SetInt("EscapeLevel", level); }
 
 	public static int getXP_LEVEL () { return PlayerPrefs.GetInt("XP_LEVEL", 1); }
 

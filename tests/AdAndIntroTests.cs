@@ -1,4 +1,5 @@
 using System;
+using Example;
 using UnityEngine;
 using Xunit;
 
@@ -96,6 +97,7 @@ public class AdAndIntroTests : GameTest
 	{
 		Tank3DAfterFirstLevelPlayTutorial tutorial = null;
 		TextMesh filled = null, empty = null;
+		MainMenu menu = Scenes.Menu();
 		Host.Build(() =>
 		{
 			tutorial = Make<Tank3DAfterFirstLevelPlayTutorial>("Tutorial");
@@ -111,13 +113,16 @@ public class AdAndIntroTests : GameTest
 		Assert.True(Constants.isBackButtonDisabled);
 		Assert.True(tutorial.scroll.isTrigger);
 		Host.Run(0.8f, 0.01f);
+		menu.OnBackButtonPressed();
+		Assert.False(Application.QuitRequested);
 		Assert.True(tutorial.PlayEnforcer.gameObject.activeSelf);
 		Assert.StartsWith("W", empty.text);
 		Assert.Equal("Mission", filled.text);
 		Host.Run(6f, 0.01f);
 		Assert.Equal(Constants.ResolveTextSize("Well done Captain! You performed remarkebaly\nas expected!\nNow start the next mission, we expect nothing\nless from you.", 200), empty.text);
 		tutorial.gameObject.SetActive(false);
-		Assert.False(Constants.isBackButtonDisabled);
+		menu.OnBackButtonPressed();
+		Assert.True(Application.QuitRequested);
 		Assert.False(tutorial.scroll.isTrigger);
 	}
 

@@ -34,6 +34,7 @@ public class CartTests : GameTest
 	[Fact]
 	public void DrivingTheCartThroughItsTutorialToTheEscape()
 	{
+		movementOffLeftRight.isflag = true; // left by level 1's tutorial earlier in the session
 		Level4();
 		Assert.True(g.tutorial.GolfCartHand.activeSelf);
 		drive.SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
@@ -55,12 +56,12 @@ public class CartTests : GameTest
 		Host.Run(4f, 0.05f);
 		Assert.Equal("Use JoyStick to move forward.", g.tutorialText.text);
 		Assert.True(g.joystick.enabled);
-		Constants.tutorialIncremental = 2;
+		GameObject.Find("movementOffLeftRight").SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
 		Host.Step(0.05f);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, cart.GetComponent<Rigidbody>().constraints);
 		Host.Run(1.1f, 0.05f);
 		Assert.Equal(RigidbodyConstraints.None, cart.GetComponent<Rigidbody>().constraints);
-		Constants.tutorialIncremental = 3;
+		GameObject.Find("reposition").SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
 		Host.Step(0.05f);
 		Assert.True(Constants.tutorialforCartdrive);
 		Assert.True(g.tutorial.GolfCartbtn.activeSelf);
@@ -69,10 +70,14 @@ public class CartTests : GameTest
 
 		GameObject hint = new GameObject("Hint") { tag = "Hint" };
 		HintDesc desc = hint.AddComponent<HintDesc>();
-		desc.GuiObject = new GameObject("HintGui");
-		desc.GuiObject.SetActive(false);
+		desc.GuiObject = g.tutorial.GuiObject;
 		cart.SendMessage("OnTriggerEnter", hint.AddComponent<BoxCollider>());
+		Assert.False(desc.GuiObject.activeSelf);
+		PreferenceManager.setEscapeLevel(3);
+		new GameObject("Guard") { tag = Constants.TANK3D_TAG_ENEMY };
+		cart.SendMessage("OnTriggerEnter", hint.GetComponent<Collider>());
 		Assert.True(desc.GuiObject.activeSelf);
+		Assert.Equal("Guard", desc.GuiObject.GetComponent<ExampleGui>().target.name);
 		cart.SendMessage("OnTriggerEnter", escape.GetComponent<Collider>());
 		Assert.True(Constants.is_cart_touched_escape);
 		Assert.False(g.joystick.gameObject.activeSelf);

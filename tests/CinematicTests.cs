@@ -154,6 +154,10 @@ public class CinematicTests : GameTest
 		partner.SendMessage("OnTriggerEnter", new GameObject("Exit") { tag = Constants.TANK3D_TAG_ESCAPE_CHECKPOINT }.AddComponent<BoxCollider>());
 		Assert.True(hud.levelCompletePanel.activeSelf);
 		Assert.True(PreferenceManager.isLevelUnlocked(7));
+		Assert.Equal(7, PreferenceManager.getEscapeLevel());
+		Constants.Selected_Level = 2;
+		partner.reachSafeArea();
+		Assert.Equal(7, PreferenceManager.getEscapeLevel());
 		Assert.Same(partner.safeArea, partner.target);
 	}
 }

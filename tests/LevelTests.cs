@@ -57,12 +57,11 @@ public class LevelTests : GameTest
 		AIController ai = guard.AddComponent<AIController>();
 		ai.lineofsight = new GameObject("Sight");
 		GameObject worker = new GameObject("Worker");
+		worker.transform.position = new Vector3(9, 0, 0);
 		worker.AddComponent<BoxCollider>();
 		HealthController workerHealth = worker.AddComponent<HealthController>();
 
-		gun.OnGunFired(worker, true);
-		Assert.Equal(100f, workerHealth.health);
-		gun.OnGunFired(guard, false);
+		gun.SendMessage("OnFireStart");
 		Assert.Equal(20f, health.health);
 		Assert.True(ai.isAlert && ai.isNeedToChase);
 		Assert.Equal(7f, ai.AttackThreshold);
@@ -75,15 +74,16 @@ public class LevelTests : GameTest
 		Assert.False(laser.activeSelf);
 
 		AudioSource reload = GameObject.FindGameObjectWithTag("ReloadSound").GetComponent<AudioSource>();
-		for (int i = 0; i < 3; i++) gun.OnGunFired(guard, false);
+		for (int i = 0; i < 3; i++) gun.SendMessage("OnFireStart");
 		Host.Run(0.5f, 0.05f);
 		Assert.False(reload.isPlaying);
-		gun.OnGunFired(guard, false);
+		gun.SendMessage("OnFireStart");
 		Host.Run(0.5f, 0.05f);
 		Assert.True(reload.isPlaying);
 		Assert.Equal(0f, health.health);
 		Assert.Equal(1, Constants.enemieskilledinSession);
-		gun.OnGunFired(guard, false);
+		gun.SendMessage("OnFireStart");
+		Assert.Equal(100f, workerHealth.health);
 		Assert.Equal(5, GameObject.FindGameObjectWithTag("GunSound").GetComponent<AudioSource>().PlayCount);
 	}
 
@@ -246,7 +246,6 @@ public class LevelTests : GameTest
 	[Fact]
 	public void PasswordTakesFourDigitsAndARightCodeCompletesTheLevel()
 	{
-		Constants.Password = "4aB1";
 		Constants.Selected_Level = 9;
 		passwordpanel panel = null;
 		GameObject laser = null, room = null;
@@ -255,6 +254,7 @@ public class LevelTests : GameTest
 		{
 			Sound("WrongPassword");
 			Sound("CorrectPassword");
+			new GameObject("LevelSpawnDef").AddComponent<LevelSpawnDef>().password = "4aB1";
 			room = Tagged("ComputerRoom", "ComputerRoom");
 			room.AddComponent<BoxCollider>();
 			laser = Tagged("Laser", "LaserFence");

@@ -24,6 +24,16 @@ public class MenuTests : GameTest
 		PreferenceManager.setSneakTutorial();
 	}
 
+	static string Logged(Action act)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter before = Console.Out;
+		Console.SetOut(output);
+		try { act(); }
+		finally { Console.SetOut(before); }
+		return output.ToString();
+	}
+
 	static void SetEnergy(int energy, long secondsAgo)
 	{
 		PlayerPrefs.SetInt("Energy", energy);
@@ -83,8 +93,17 @@ public class MenuTests : GameTest
 	public void PlayTakesTheTutorialsInOrderThenTheFirstLevelThenThePicker()
 	{
 		StartMenu();
+		Tank3DBeforePlayTutorial welcome = null;
+		Host.Build(() =>
+		{
+			welcome = new GameObject("Welcome").AddComponent<Tank3DBeforePlayTutorial>();
+			welcome.scroll = welcome.gameObject.AddComponent<BoxCollider>();
+			welcome.OptionsButtons = new Transform[0];
+			welcome.PlayEnforcer = new GameObject("PlayEnforcer").transform;
+		});
 		PreferenceManager.setMovementtutorial();
-		menu.OnPlayButtonPressed();
+		Assert.Contains("Welcome:Play", Logged(() => menu.OnPlayButtonPressed()));
+		Assert.True(welcome.PlayEnforcer.gameObject.activeSelf);
 		Assert.Equal(2, Constants.Selected_Level);
 		PreferenceManager.setJumpTutorial();
 		menu.OnPlayButtonPressed();
@@ -95,6 +114,7 @@ public class MenuTests : GameTest
 
 		menu.OnPlayButtonPressed();
 		Assert.Equal(1, Constants.Selected_Level);
+		Assert.False(welcome.PlayEnforcer.gameObject.activeSelf);
 		Assert.Equal(9f, EnergyManager.EnergyValue);
 		Assert.False(PreferenceManager.isFirstLaunch());
 		Run(3f);
@@ -303,11 +323,6 @@ public class MenuTests : GameTest
 	public void LeaderboardReachesTheSignInService()
 	{
 		StartMenu();
-		StringWriter output = new StringWriter();
-		TextWriter before = Console.Out;
-		Console.SetOut(output);
-		try { menu.SendMessage("OnLeaderboardPressed"); }
-		finally { Console.SetOut(before); }
-		Assert.Contains("no player is signed in", output.ToString());
+		Assert.Contains("no player is signed in", Logged(() => menu.SendMessage("OnLeaderboardPressed")));
 	}
 }

@@ -261,7 +261,10 @@ public class PlayerTests : GameTest
 
 		g.weapon.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(100f, health.health);
+		PreferenceManager.setItemEquipped(1);
+		AudioSource swing = g.player.GetComponent<AttackAnimationEventReciever>().swingSound = new GameObject("Swing").AddComponent<AudioSource>();
 		g.player.SendMessage("OnWeaponAttackStart");
+		Assert.True(swing.isPlaying);
 		Assert.False(Constants.AttackEnabled);
 		Assert.True(Constants.isAttackStart);
 		Assert.True(g.weapon.GetComponent<Collider>().enabled);
@@ -315,6 +318,8 @@ public class PlayerTests : GameTest
 		Assert.Equal(90f, player.health);
 		player.getHitWithDamage(500, 1, true);
 		Assert.Equal(0f, player.health);
+		Assert.True(g.controller.isDead);
+		Assert.True(g.hud.gameOverPanel.activeSelf);
 		Assert.Equal(0, Constants.enemieskilledinSession);
 	}
 
