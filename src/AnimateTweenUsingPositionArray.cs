@@ -19,16 +19,10 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour
 
 	public void MoveToPostion (int index, bool instant, float delay, Action onComplete)
 	{
-		if (instant && delay <= 0f)
-		{
-			transform.localPosition = positions[index];
-			if (onComplete != null) onComplete();
-			return;
-		}
 		// A tween of the current position for the delay holds the object still before it moves.
 		LeanTween.moveLocal(gameObject, transform.localPosition, delay).setOnComplete(() =>
 		{
-			LTDescr move = LeanTween.moveLocal(gameObject, positions[index], instant ? 0f : time);
+			LTDescr move = LeanTween.moveLocal(gameObject, positions[index], time);
 			if (onComplete != null) move.setOnComplete(onComplete);
 		});
 	}

@@ -21,9 +21,6 @@ public class Constants
 
 	public enum CAMERA_ANGLE
 	{
-		DEFAULT = 0,
-		TOP = 1,
-		SIDE = 2
 	}
 
 	public class WeaponInfo

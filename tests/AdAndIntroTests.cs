@@ -106,9 +106,9 @@ public class AdAndIntroTests : GameTest
 			tutorial.PlayEnforcer.gameObject.SetActive(false);
 			filled = Make<TextMesh>("Title");
 			filled.text = "Mission";
-			filled.transform.SetParent(tutorial.PlayEnforcer);
+			filled.transform.SetParent(tutorial.PlayEnforcer, true);
 			empty = Make<TextMesh>("Body");
-			empty.transform.SetParent(tutorial.PlayEnforcer);
+			empty.transform.SetParent(tutorial.PlayEnforcer, true);
 		});
 		Assert.True(Constants.isBackButtonDisabled);
 		Assert.True(tutorial.scroll.isTrigger);
@@ -162,13 +162,13 @@ public class AdAndIntroTests : GameTest
 
 		int reported = 0;
 		Tank3DEncounter.OnTankEncounter = id => reported = id;
-		encounter.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank"));
+		encounter.gameObject.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank"));
 		Assert.Equal(0, reported);
-		encounter.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank", "MoPubManager"));
+		encounter.gameObject.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank", "MoPubManager"));
 		Assert.Equal(7, reported);
 		Assert.False(encounter.enabled);
 		reported = 0;
-		encounter.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank", "MoPubManager"));
+		encounter.gameObject.SendMessage("OnTriggerEnter", Make<BoxCollider>("Tank", "MoPubManager"));
 		Assert.Equal(0, reported);
 		Tank3DEncounter.OnTankEncounter = null;
 

@@ -19,7 +19,7 @@ public class CartTests : GameTest
 			cart.AddComponent<Rigidbody>();
 			cart.AddComponent<AudioSource>();
 			cart.AddComponent<cartFinishPoint>();
-			new GameObject("GolfCamPosition") { tag = "GolfCamPosition" }.transform.SetParent(cart.transform);
+			new GameObject("GolfCamPosition") { tag = "GolfCamPosition" }.transform.SetParent(cart.transform, true);
 			drivePt = new GameObject("DrivePoint") { tag = "drivePt" };
 			drivePt.transform.position = new Vector3(4, 0, 4);
 			drivePt.AddComponent<BoxCollider>();
@@ -37,7 +37,7 @@ public class CartTests : GameTest
 		movementOffLeftRight.isflag = true; // left by level 1's tutorial earlier in the session
 		Level4();
 		Assert.True(g.tutorial.GolfCartHand.activeSelf);
-		drive.SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
+		drive.gameObject.SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
 		Assert.True(g.hud.cartButton.activeSelf);
 
 		g.player.SendMessage("enableDriving_E");
@@ -65,7 +65,7 @@ public class CartTests : GameTest
 		Host.Step(0.05f);
 		Assert.True(Constants.tutorialforCartdrive);
 		Assert.True(g.tutorial.GolfCartbtn.activeSelf);
-		drive.SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
+		drive.gameObject.SendMessage("OnTriggerEnter", g.player.GetComponent<Collider>());
 		Assert.False(g.hud.cartButton.activeSelf);
 
 		GameObject hint = new GameObject("Hint") { tag = "Hint" };
@@ -92,7 +92,7 @@ public class CartTests : GameTest
 		Assert.Equal(escape.transform.position, g.player.GetComponent<NavMeshAgent>().destination);
 		Assert.True(g.controller.playerAnim.GetBool("movingForTakeSelfie"));
 		Assert.True(g.joystick.gameObject.activeSelf);
-		drive.SendMessage("OnTriggerExit", g.player.GetComponent<Collider>());
+		drive.gameObject.SendMessage("OnTriggerExit", g.player.GetComponent<Collider>());
 		Assert.False(g.hud.cartButton.activeSelf);
 	}
 
@@ -104,15 +104,15 @@ public class CartTests : GameTest
 		zombie.AddComponent<Animator>();
 		HealthController health = zombie.AddComponent<HealthController>();
 		GameObject body = new GameObject("HitBox");
-		body.transform.SetParent(zombie.transform);
+		body.transform.SetParent(zombie.transform, true);
 		sticmanHitWithcart hitBox = body.AddComponent<sticmanHitWithcart>();
 		Host.Step(0.05f);
 		cart.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -8);
 		Collider cartCollider = cart.AddComponent<BoxCollider>();
-		hitBox.SendMessage("OnTriggerEnter", cartCollider);
+		hitBox.gameObject.SendMessage("OnTriggerEnter", cartCollider);
 		Assert.Equal(100f, health.health);
 		Constants.is_inCart = true;
-		hitBox.SendMessage("OnTriggerEnter", cartCollider);
+		hitBox.gameObject.SendMessage("OnTriggerEnter", cartCollider);
 		Assert.Equal(92f, health.health);
 		Assert.Contains("cartHit", zombie.GetComponent<Animator>().triggers);
 

@@ -27,7 +27,7 @@ public class CinematicTests : GameTest
 		Assert.Equal(new[] { "Menu" }, Application.LoadedLevels);
 		Assert.Equal(4, Constants.Selected_Level);
 		Assert.Equal(Constants.GAME_MODE.ESCAPE, Constants.SelectedGameMode);
-		Assert.Equal(1, PlayerPrefs.GetInt("CinematicPlayed"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CinematicPlayed", 0));
 	}
 
 	[Fact]
@@ -144,14 +144,14 @@ public class CinematicTests : GameTest
 		Assert.True(partner.transform.position.z > 0);
 
 		Collider weapon = new GameObject("Baton") { tag = Constants.TANK3D_TAG_ENEMY_WEAPON }.AddComponent<BoxCollider>();
-		partner.SendMessage("OnTriggerEnter", weapon);
-		partner.SendMessage("OnTriggerEnter", weapon);
+		partner.gameObject.SendMessage("OnTriggerEnter", weapon);
+		partner.gameObject.SendMessage("OnTriggerEnter", weapon);
 		Assert.Equal(0f, partner.health);
 		Assert.True(hud.gameOverPanel.activeSelf);
 		Assert.False(partner.ismovingPartnerLevel);
 
 		Constants.Selected_Level = 6;
-		partner.SendMessage("OnTriggerEnter", new GameObject("Exit") { tag = Constants.TANK3D_TAG_ESCAPE_CHECKPOINT }.AddComponent<BoxCollider>());
+		partner.gameObject.SendMessage("OnTriggerEnter", new GameObject("Exit") { tag = Constants.TANK3D_TAG_ESCAPE_CHECKPOINT }.AddComponent<BoxCollider>());
 		Assert.True(hud.levelCompletePanel.activeSelf);
 		Assert.True(PreferenceManager.isLevelUnlocked(7));
 		Assert.Equal(7, PreferenceManager.getEscapeLevel());

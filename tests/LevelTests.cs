@@ -37,7 +37,7 @@ public class LevelTests : GameTest
 			gun.Gun = new GameObject("Gun");
 			gun.Gun.SetActive(false);
 			PlayerShooting shooting = new GameObject("Shooter").AddComponent<PlayerShooting>();
-			shooting.transform.SetParent(player.transform);
+			shooting.transform.SetParent(player.transform, true);
 			shooting.laser = laser = new GameObject("Laser");
 			GunEnable enable = new GameObject("GunEnable").AddComponent<GunEnable>();
 			enable.MinimumGunLevel = 8;
@@ -180,30 +180,30 @@ public class LevelTests : GameTest
 
 		Constants.FileCutRemains = 2;
 		Collision fileHit = Hit(file.AddComponent<BoxCollider>());
-		cut.SendMessage("OnCollisionEnter", fileHit);
+		cut.gameObject.SendMessage("OnCollisionEnter", fileHit);
 		Assert.Equal(1, Constants.FileCutRemains);
 		Host.Step(0.1f);
 		Assert.Null(cut.GetComponent<HingeJoint>());
 		Host.Run(2.1f, 0.1f);
 		Assert.Equal(RigidbodyConstraints.None, cut.GetComponent<Rigidbody>().constraints);
-		cut.SendMessage("OnCollisionEnter", fileHit);
+		cut.gameObject.SendMessage("OnCollisionEnter", fileHit);
 		Assert.Equal(1, Constants.FileCutRemains);
-		cut1.SendMessage("OnCollisionEnter", fileHit);
+		cut1.gameObject.SendMessage("OnCollisionEnter", fileHit);
 		Assert.Equal(0, Constants.FileCutRemains);
 		Host.Run(2.2f, 0.1f);
 		Assert.False(file.activeSelf);
 
 		Collision hammer = Hit(Col("Hammer", Constants.TANK3D_TAG_HAMMER));
-		for (int i = 0; i < 2; i++) wall.SendMessage("OnCollisionEnter", hammer);
-		wall.SendMessage("OnCollisionEnter", Hit(Col("Stone")));
+		for (int i = 0; i < 2; i++) wall.gameObject.SendMessage("OnCollisionEnter", hammer);
+		wall.gameObject.SendMessage("OnCollisionEnter", Hit(Col("Stone")));
 		Assert.True(wall.GetComponent<Rigidbody>().isKinematic);
-		wall.SendMessage("OnCollisionEnter", hammer);
+		wall.gameObject.SendMessage("OnCollisionEnter", hammer);
 		Assert.False(wall.GetComponent<Rigidbody>().isKinematic);
 		Assert.False(wall.enabled);
 
-		door.SendMessage("OnCollisionEnter", Hit(Col("Prisoner", Constants.TANK3D_TAG_PLAYER)));
+		door.gameObject.SendMessage("OnCollisionEnter", Hit(Col("Prisoner", Constants.TANK3D_TAG_PLAYER)));
 		Assert.Equal(RigidbodyConstraints.FreezeAll, door.GetComponent<Rigidbody>().constraints);
-		door.SendMessage("OnCollisionEnter", Hit(Col("Guard", Constants.TANK3D_TAG_ENEMY)));
+		door.gameObject.SendMessage("OnCollisionEnter", Hit(Col("Guard", Constants.TANK3D_TAG_ENEMY)));
 		Assert.Equal(RigidbodyConstraints.None, door.GetComponent<Rigidbody>().constraints);
 	}
 

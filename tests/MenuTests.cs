@@ -284,7 +284,7 @@ public class MenuTests : GameTest
 	{
 		StartMenu();
 		PlayerPrefs.SetInt("XP_LEVEL", 3);
-		menu.SendMessage("ShowLevelUpScreen", 3);
+		menu.gameObject.SendMessage("ShowLevelUpScreen", 3);
 		Assert.Equal("3", menu.levelUpScreenVal.text);
 		Run(0.6f);
 		Assert.True(Shown(menu.LevelUp));

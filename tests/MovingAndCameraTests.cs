@@ -48,9 +48,9 @@ public class MovingAndCameraTests : GameTest
 		Assert.Equal(0f, escort.GetComponent<Animator>().GetFloat("Translate"));
 
 		GameObject player = new GameObject("Player") { tag = Constants.TANK3D_TAG_PLAYER };
-		walker.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
+		walker.gameObject.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
 		Assert.True(walker.CollideToPlayer);
-		walker.SendMessage("OnTriggerExit", player.GetComponent<Collider>());
+		walker.gameObject.SendMessage("OnTriggerExit", player.GetComponent<Collider>());
 		Assert.False(walker.CollideToPlayer);
 	}
 
@@ -158,7 +158,7 @@ public class MovingAndCameraTests : GameTest
 			parent = At("Rig", Vector3.zero);
 			parent.transform.eulerAngles = new Vector3(0, 90, 0);
 			child = new GameObject("Anchor");
-			child.transform.SetParent(parent.transform);
+			child.transform.SetParent(parent.transform, true);
 			child.transform.localPosition = new Vector3(0, 0, 1);
 			child.AddComponent<temp_follow>();
 			flat = new GameObject("Label");

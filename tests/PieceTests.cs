@@ -147,12 +147,12 @@ public class PieceTests : GameTest
 			tunnel.fadeIn.SetActive(false);
 			holder = new GameObject("PlayerPosition");
 			player = new GameObject("Player") { tag = Constants.TANK3D_TAG_PLAYER };
-			player.transform.SetParent(holder.transform);
+			player.transform.SetParent(holder.transform, true);
 			player.transform.localPosition = new Vector3(1, 0, 0);
 			player.AddComponent<NavMeshAgent>();
 		});
 		Host.Step(0.1f);
-		tunnel.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
+		tunnel.gameObject.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
 		Assert.True(tunnel.fadeIn.activeSelf);
 		Assert.False(player.GetComponent<NavMeshAgent>().enabled);
 		Assert.Equal(new Vector3(1, 0, 20), player.transform.position);
@@ -253,9 +253,9 @@ public class PieceTests : GameTest
 		Assert.Same(mud.mud, mud.source.clip);
 		CheckCollide.isOnMud = false;
 
-		feet.SendMessage("OnTriggerEnter", Make<BoxCollider>("Rock"));
+		feet.gameObject.SendMessage("OnTriggerEnter", Make<BoxCollider>("Rock"));
 		Assert.False(feet.asource.isPlaying);
-		feet.SendMessage("OnTriggerEnter", Make<BoxCollider>("Terrain"));
+		feet.gameObject.SendMessage("OnTriggerEnter", Make<BoxCollider>("Terrain"));
 		Assert.True(feet.asource.isPlaying);
 		sounds.JumpSound(); sounds.FallSound(); sounds.MudSound();
 		Assert.Equal(3, sounds.audio.PlayCount);
@@ -273,7 +273,7 @@ public class PieceTests : GameTest
 		Assert.False(weapons.weapons[0].GetComponent<Collider>().enabled);
 
 		GameObject cube = new GameObject("Cube") { tag = "CubetoCollide2" };
-		checker.SendMessage("OnTriggerEnter", cube.AddComponent<BoxCollider>());
+		checker.gameObject.SendMessage("OnTriggerEnter", cube.AddComponent<BoxCollider>());
 		Assert.True(checker.lvl2ColObject_.GetComponent<LadderUpDown>().isReachedToDestination2);
 		Assert.False(checker.lvl2ColObject.GetComponent<LadderUpDown>().isReachedToDestination);
 
@@ -331,13 +331,13 @@ public class PieceTests : GameTest
 
 		Rigidbody crate = new GameObject("Crate").AddComponent<Rigidbody>();
 		Collider crateCollider = crate.gameObject.AddComponent<BoxCollider>();
-		push.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crateCollider, moveDirection = new Vector3(1, -0.5f, 0) });
+		push.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crateCollider, moveDirection = new Vector3(1, -0.5f, 0) });
 		Assert.Equal(Vector3.zero, crate.velocity);
-		push.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crateCollider, moveDirection = new Vector3(1, 0.2f, 1) });
+		push.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crateCollider, moveDirection = new Vector3(1, 0.2f, 1) });
 		Assert.Equal(new Vector3(2, 0, 2), crate.velocity);
 		crate.isKinematic = true;
 		crate.velocity = Vector3.zero;
-		push.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crateCollider, moveDirection = Vector3.forward });
+		push.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crateCollider, moveDirection = Vector3.forward });
 		Assert.Equal(Vector3.zero, crate.velocity);
 
 		camTarget.enableCamera();

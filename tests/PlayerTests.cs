@@ -230,7 +230,7 @@ public class PlayerTests : GameTest
 		Assert.False(anim.GetBool("Attacking"));
 		GameObject enemy = new GameObject("Guard") { tag = Constants.TANK3D_TAG_ENEMY };
 		HealthController health = enemy.AddComponent<HealthController>();
-		g.killRange.SendMessage("OnTriggerEnter", enemy.AddComponent<BoxCollider>());
+		g.killRange.gameObject.SendMessage("OnTriggerEnter", enemy.AddComponent<BoxCollider>());
 		g.player.SendMessage("OnStrangleAtackStart");
 		Assert.Equal(6, anim.GetInteger("AttackType"));
 		Assert.Equal(0f, health.health);
@@ -259,7 +259,7 @@ public class PlayerTests : GameTest
 		Collision hit = new Collision { collider = guard.AddComponent<BoxCollider>(), contacts = new[] { new ContactPoint { point = new Vector3(1, 1, 1) } } };
 		Host.Step(0.05f);
 
-		g.weapon.SendMessage("OnCollisionEnter", hit);
+		g.weapon.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(100f, health.health);
 		PreferenceManager.setItemEquipped(1);
 		AudioSource swing = g.player.GetComponent<AttackAnimationEventReciever>().swingSound = new GameObject("Swing").AddComponent<AudioSource>();
@@ -268,14 +268,14 @@ public class PlayerTests : GameTest
 		Assert.False(Constants.AttackEnabled);
 		Assert.True(Constants.isAttackStart);
 		Assert.True(g.weapon.GetComponent<Collider>().enabled);
-		g.weapon.SendMessage("OnCollisionEnter", hit);
+		g.weapon.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(90f, health.health);
 		Assert.True(ai.isAlert && ai.isNeedToChase);
 		Assert.True(otherAi.isAlert && otherAi.isNeedToChase);
 		Assert.True(music.isPlaying);
 		g.player.SendMessage("OnWeaponAttackEnd");
 		Assert.False(g.weapon.GetComponent<Collider>().enabled);
-		g.weapon.SendMessage("OnCollisionEnter", hit);
+		g.weapon.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(90f, health.health);
 		Host.Run(2f, 0.1f);
 		g.player.SendMessage("OnWeaponAttackStart");
@@ -307,14 +307,14 @@ public class PlayerTests : GameTest
 		Collision hit = new Collision { collider = g.player.GetComponent<Collider>(), contacts = new[] { new ContactPoint() } };
 
 		baton.canHit = true;
-		baton.SendMessage("OnCollisionEnter", hit);
+		baton.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(100f, player.health);
 		guard.SendMessage("OnWeaponAttackStart");
-		baton.SendMessage("OnCollisionEnter", hit);
+		baton.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(90f, player.health);
 		guard.SendMessage("OnWeaponAttackEnd");
 		baton.canHit = true;
-		baton.SendMessage("OnCollisionEnter", hit);
+		baton.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(90f, player.health);
 		player.getHitWithDamage(500, 1, true);
 		Assert.Equal(0f, player.health);
@@ -331,7 +331,7 @@ public class PlayerTests : GameTest
 		GameObject hand = new GameObject("HandScale");
 		hand.AddComponent<ScaleAnimation>();
 		GameObject handAnim = new GameObject("Hand") { tag = "HandAnim" };
-		handAnim.transform.SetParent(hand.transform);
+		handAnim.transform.SetParent(hand.transform, true);
 		GameObject checkPt = new GameObject("CheckPoint") { tag = "checkPt" };
 		g.player.SendMessage("OnSuperMoveStart");
 		Assert.True(g.controller.isAttacking);

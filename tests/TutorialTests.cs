@@ -156,7 +156,7 @@ public class TutorialTests : GameTest
 		Assert.False(combo.activeSelf);
 		Assert.True(super.activeSelf);
 		Assert.False(stick.enabled || attack.enabled);
-		Assert.Equal(1, PlayerPrefs.GetInt("SuperMoveTutorial"));
+		Assert.Equal(1, PlayerPrefs.GetInt("SuperMoveTutorial", 0));
 	}
 
 	[Fact]
@@ -193,7 +193,7 @@ public class TutorialTests : GameTest
 		Assert.True(second.gameObject.activeSelf);
 
 		GameObject player = new GameObject("Player") { tag = Constants.TANK3D_TAG_PLAYER };
-		second.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
+		second.gameObject.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
 		Assert.True(gui.activeSelf);
 		Assert.Same(guard.transform, gui.GetComponent<ExampleGui>().target);
 		Assert.Same(second.CameraExterior, gui.GetComponent<ExampleGui>().camera);

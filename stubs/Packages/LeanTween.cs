@@ -6,8 +6,7 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-	notUsed, linear, easeOutQuad, easeInQuad, easeInOutQuad, easeInSine, easeOutSine, easeInOutSine,
-	easeInBack, easeOutBack, once, clamp, pingPong
+	notUsed, linear, easeInOutSine, easeOutBack, once, clamp, pingPong
 }
 
 public class LTDescr
@@ -55,13 +54,7 @@ public class LTDescr
 		const float s = 1.70158f;
 		switch (e)
 		{
-			case LeanTweenType.easeInQuad: return t * t;
-			case LeanTweenType.easeOutQuad: return t * (2f - t);
-			case LeanTweenType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
-			case LeanTweenType.easeInSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-			case LeanTweenType.easeOutSine: return Mathf.Sin(t * Mathf.PI / 2f);
 			case LeanTweenType.easeInOutSine: return -0.5f * (Mathf.Cos(Mathf.PI * t) - 1f);
-			case LeanTweenType.easeInBack: return t * t * ((s + 1f) * t - s);
 			case LeanTweenType.easeOutBack: t -= 1f; return t * t * ((s + 1f) * t + s) + 1f;
 			default: return t;
 		}
@@ -84,9 +77,19 @@ public static class LeanTween
 		tweens.RemoveAll(d => d.done);
 	}
 
-	static LTDescr Add(GameObject go, Vector3 from, Vector3 to, float time, Action<Vector3> apply)
+	/// <summary>
+	/// Tweens the axes that `axes` marks of one vector of the object's transform, from their values
+	/// now to `to`; the other axes keep their live values.
+	/// </summary>
+	static LTDescr Add(GameObject go, Func<Transform, Vector3> get, Action<Transform, Vector3> set, Vector3 to, Vector3 axes, float time)
 	{
-		LTDescr d = new LTDescr { target = go, time = time, apply = k => apply(from + (to - from) * k) };
+		Transform t = go.transform;
+		Vector3 from = get(t);
+		LTDescr d = new LTDescr { target = go, time = time, apply = k =>
+		{
+			Vector3 now = get(t), v = from + (to - from) * k;
+			set(t, new Vector3(axes.x != 0 ? v.x : now.x, axes.y != 0 ? v.y : now.y, axes.z != 0 ? v.z : now.z));
+		} };
 		tweens.Add(d);
 		return d;
 	}
@@ -94,53 +97,15 @@ public static class LeanTween
 	public static bool isTweening(GameObject go) { return tweens.Exists(d => d.target == go && !d.done); }
 	public static void cancel(GameObject go) { tweens.RemoveAll(d => d.target == go); }
 
-	public static LTDescr move(GameObject go, Vector3 to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, t.position, to, time, v => t.position = v);
-	}
-	public static LTDescr moveLocal(GameObject go, Vector3 to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, t.localPosition, to, time, v => t.localPosition = v);
-	}
-	public static LTDescr moveLocalX(GameObject go, float to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, new Vector3(t.localPosition.x, 0, 0), new Vector3(to, 0, 0), time, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z));
-	}
-	public static LTDescr moveLocalY(GameObject go, float to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, new Vector3(0, t.localPosition.y, 0), new Vector3(0, to, 0), time, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z));
-	}
-	public static LTDescr rotate(GameObject go, Vector3 to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, t.eulerAngles, to, time, v => t.eulerAngles = v);
-	}
-	public static LTDescr rotateY(GameObject go, float to, float time)
-	{
-		Transform t = go.transform;
-		Vector3 e = t.eulerAngles;
-		return Add(go, new Vector3(0, e.y, 0), new Vector3(0, to, 0), time, v => t.eulerAngles = new Vector3(e.x, v.y, e.z));
-	}
-	public static LTDescr rotateZ(GameObject go, float to, float time)
-	{
-		Transform t = go.transform;
-		Vector3 e = t.eulerAngles;
-		return Add(go, new Vector3(0, 0, e.z), new Vector3(0, 0, to), time, v => t.eulerAngles = new Vector3(e.x, e.y, v.z));
-	}
-	public static LTDescr scale(GameObject go, Vector3 to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, t.localScale, to, time, v => t.localScale = v);
-	}
-	public static LTDescr scaleX(GameObject go, float to, float time)
-	{
-		Transform t = go.transform;
-		return Add(go, new Vector3(t.localScale.x, 0, 0), new Vector3(to, 0, 0), time, v => t.localScale = new Vector3(v.x, t.localScale.y, t.localScale.z));
-	}
+	public static LTDescr move(GameObject go, Vector3 to, float time) { return Add(go, t => t.position, (t, v) => t.position = v, to, Vector3.one, time); }
+	public static LTDescr moveLocal(GameObject go, Vector3 to, float time) { return Add(go, t => t.localPosition, (t, v) => t.localPosition = v, to, Vector3.one, time); }
+	public static LTDescr moveLocalX(GameObject go, float to, float time) { return Add(go, t => t.localPosition, (t, v) => t.localPosition = v, new Vector3(to, 0, 0), Vector3.right, time); }
+	public static LTDescr moveLocalY(GameObject go, float to, float time) { return Add(go, t => t.localPosition, (t, v) => t.localPosition = v, new Vector3(0, to, 0), Vector3.up, time); }
+	public static LTDescr rotate(GameObject go, Vector3 to, float time) { return Add(go, t => t.eulerAngles, (t, v) => t.eulerAngles = v, to, Vector3.one, time); }
+	public static LTDescr rotateY(GameObject go, float to, float time) { return Add(go, t => t.eulerAngles, (t, v) => t.eulerAngles = v, new Vector3(0, to, 0), Vector3.up, time); }
+	public static LTDescr rotateZ(GameObject go, float to, float time) { return Add(go, t => t.eulerAngles, (t, v) => t.eulerAngles = v, new Vector3(0, 0, to), Vector3.forward, time); }
+	public static LTDescr scale(GameObject go, Vector3 to, float time) { return Add(go, t => t.localScale, (t, v) => t.localScale = v, to, Vector3.one, time); }
+	public static LTDescr scaleX(GameObject go, float to, float time) { return Add(go, t => t.localScale, (t, v) => t.localScale = v, new Vector3(to, 0, 0), Vector3.right, time); }
 	public static LTDescr value(GameObject go, Action<Color> callOnUpdate, Color from, Color to, float time)
 	{
 		LTDescr d = new LTDescr { target = go, time = time, apply = k => callOnUpdate(new Color(

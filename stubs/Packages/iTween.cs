@@ -5,8 +5,8 @@ using UnityEngine;
 
 public static class iTween
 {
-	public enum EaseType { linear, easeInOutSine, easeOutBack }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { linear }
+	public enum LoopType { pingPong }
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -20,16 +20,13 @@ public static class iTween
 	static LTDescr Loop(LTDescr d, Hashtable args)
 	{
 		if (args.ContainsKey("looptype") && (LoopType)args["looptype"] == LoopType.pingPong) d.setLoopPingPong();
-		else if (args.ContainsKey("looptype") && (LoopType)args["looptype"] == LoopType.loop) d.setLoopClamp();
-		if (args.ContainsKey("easetype") || args.ContainsKey("easeType"))
-			d.setEase(System.Enum.Parse<LeanTweenType>(((EaseType)(args["easeType"] ?? args["easetype"])).ToString()));
+		if (args.ContainsKey("easeType")) d.setEase(System.Enum.Parse<LeanTweenType>(((EaseType)args["easeType"]).ToString()));
 		return d;
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		Vector3 to = (Vector3)args["position"];
-		Loop(args.ContainsKey("islocal") && (bool)args["islocal"] ? LeanTween.moveLocal(target, to, TimeOf(args)) : LeanTween.move(target, to, TimeOf(args)), args);
+		Loop(LeanTween.move(target, (Vector3)args["position"], TimeOf(args)), args);
 	}
 
 	/// <summary>Scale is always the local scale.</summary>

@@ -10,9 +10,8 @@ public class tk2dSprite : MonoBehaviour
 public class tk2dSpriteFromTexture : MonoBehaviour
 {
 	public Texture texture;
-	public int BuildCount { get; private set; }
-	/// <summary>Rebuilds the sprite from the texture.</summary>
-	public void ForceBuild() { BuildCount++; }
+	/// <summary>Rebuilds the sprite from the texture; nothing is drawn.</summary>
+	public void ForceBuild() { }
 }
 
 public class tk2dUIScrollableArea : MonoBehaviour

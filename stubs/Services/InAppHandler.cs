@@ -19,7 +19,7 @@ public static class InAppHandler
 	}
 
 	/// <summary>For tests only: completes a purchase of cash, or of the ad removal when cash is 0.</summary>
-	public static void TestPurchase(int cash)
+	internal static void TestPurchase(int cash)
 	{
 		if (cash == 0) { adRemovalBought = true; AdStatusRecieved(true); }
 		else CashPurchased(cash);

@@ -14,72 +14,47 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 	}
-	public class BoxCollider : Collider
-	{
-		public Vector3 center = Vector3.zero, size = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
-		public float height = 2f, radius = 0.5f;
+		public float height = 2f;
 	}
-	public class CharacterController : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float height = 2f, radius = 0.5f;
-	}
+	public class CharacterController : Collider { }
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 	}
 	/// <summary>A collision as physics would report it; the host makes it and sends OnCollisionEnter.</summary>
 	public class Collision
 	{
 		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 	/// <summary>A character controller's hit as physics would report it; the host sends OnControllerColliderHit.</summary>
 	public class ControllerColliderHit
 	{
 		public Collider collider;
-		public CharacterController controller;
-		public Vector3 moveDirection, point, normal;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+		public Vector3 moveDirection;
 	}
 
-	[Flags]
-	public enum RigidbodyConstraints
-	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
-		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
-	}
+	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity, inertiaTensor = Vector3.one;
-		public bool isKinematic, useGravity = true, freezeRotation;
-		public float mass = 1f;
+		public Vector3 velocity, inertiaTensor = Vector3.one;
+		public bool isKinematic, useGravity = true;
 		public RigidbodyConstraints constraints;
-		public bool IsSleeping { get; private set; }
-		public void WakeUp() { IsSleeping = false; }
+		/// <summary>Nothing sleeps: no physics is simulated.</summary>
+		public void WakeUp() { }
 	}
-	public class HingeJoint : Component
-	{
-		public Rigidbody connectedBody;
-	}
+	public class HingeJoint : Component { }
 
 	/// <summary>Keeps its parameters and the triggers that are set.</summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public float speed = 1f;
-		public bool applyRootMotion;
 		public readonly HashSet<string> triggers = new HashSet<string>();
 
 		public void SetFloat(string name, float value) { parameters[name] = value; }
@@ -89,10 +64,6 @@ namespace UnityEngine
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public void Play(string stateName) { Playing = stateName; }
-		/// <summary>The state last played by name (for the host).</summary>
-		public string Playing { get; private set; }
 	}
 
 	public class AnimationClip : Object { }
@@ -101,13 +72,10 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		string playing;
-		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing == name; }
-		public bool Play() { playing = clip != null ? clip.name : null; return playing != null; }
-		public bool Play(string name) { playing = name; clip = new AnimationClip { name = name }; return true; }
+		public bool Play(string name) { playing = name; return true; }
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
-		public void Stop() { playing = null; }
 	}
 
 	public class AudioClip : Object { }
@@ -115,15 +83,12 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true;
-		public float volume = 1f, pitch = 1f;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public int PlayCount { get; private set; }
 		public void Play() { isPlaying = true; PlayCount++; }
 		public void PlayOneShot(AudioClip one) { PlayCount++; }
-		public void PlayOneShot(AudioClip one, float volumeScale) { PlayCount++; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	public class Texture : Object
@@ -135,12 +100,11 @@ namespace UnityEngine
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 	}
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 	/// <summary>Keeps blank pixels; EncodeToPNG writes a real PNG of them.</summary>
 	public class Texture2D : Texture
 	{
 		readonly Color[] pixels;
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width; this.height = height;
@@ -148,7 +112,6 @@ namespace UnityEngine
 			for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.black;
 		}
 		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
 		/// <summary>Nothing is rendered, so the pixels read stay as they are.</summary>
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
@@ -203,11 +166,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Material : Object
-	{
-		public Color color = Color.white;
-		public Texture mainTexture;
-	}
+	public class Material : Object { }
 	public class Renderer : Component
 	{
 		public bool enabled = true;
@@ -216,11 +175,10 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 
-	/// <summary>Holds its text and colour; nothing is drawn.</summary>
+	/// <summary>Holds its text; nothing is drawn.</summary>
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	/// <summary>Keeps its settings; Render draws nothing.</summary>
@@ -250,7 +208,7 @@ namespace UnityEngine
 		Vector3 target;
 		bool hasPath;
 		public Vector3 destination { get { return hasPath ? target : transform.position; } set { target = value; hasPath = true; } }
-		public float speed = 3.5f, stoppingDistance, angularSpeed = 120f, acceleration = 8f;
+		public float speed = 3.5f;
 		public bool updateRotation = true;
 		public float remainingDistance { get { return Vector3.Distance(transform.position, destination); } }
 		public bool SetDestination(Vector3 point) { destination = point; return true; }

@@ -16,7 +16,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		class InvokeEntry { public MonoBehaviour owner; public string method; public float at, repeat; }
+		class InvokeEntry { public MonoBehaviour owner; public string method; public float at; }
 
 		/// <summary>Per-frame work of the stand-in packages (tweens, ad services), run after the scripts' Update.</summary>
 		public static readonly List<Action> Tickers = new List<Action>();
@@ -56,7 +56,7 @@ namespace UnityEngine
 			foreach (InvokeEntry e in invokes.ToArray())
 			{
 				if (e.at > Time.time || !invokes.Contains(e)) continue;
-				if (e.repeat > 0) e.at += e.repeat; else invokes.Remove(e);
+				invokes.Remove(e);
 				if (e.owner) Call(e.owner, e.method);
 			}
 			RunCoroutines(false);
@@ -154,17 +154,17 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, byName = byName, routine = routine };
+			Coroutine c = new Coroutine { owner = owner, byName = byName };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Advance(c);
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string byName, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour owner, string byName)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (c.owner == owner && (byName == null || c.byName == byName) && (routine == null || c.routine == routine))
+				if (c.owner == owner && (byName == null || c.byName == byName))
 				{ c.done = true; coroutines.Remove(c); }
 		}
 
@@ -203,17 +203,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(e => e.owner == owner && e.method == method);
+			invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + delay });
 		}
 
 		internal static void ScheduleDestroy(Object obj, float delay) { destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay)); }
@@ -242,7 +234,7 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null)
 			{
-				StopCoroutines(mb, null, null);
+				StopCoroutines(mb, null);
 				invokes.RemoveAll(e => e.owner == mb);
 				if (mb.awake && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
 				if (mb.awake) Call(mb, "OnDestroy");
@@ -304,34 +296,24 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
 
 		internal static void Advance(float seconds)
 		{
 			unscaledDeltaTime = seconds;
-			unscaledTime += seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
 			frameCount++;
 		}
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1f; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Console.Out.WriteLine(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public static class Application
@@ -347,7 +329,6 @@ namespace UnityEngine
 			}
 			set { dataPath = value; PlayerPrefs.Unload(); }
 		}
-		public static string loadedLevelName { get; private set; }
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static bool QuitRequested { get; private set; }
@@ -355,14 +336,13 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			Debug.Log("LoadLevel: " + name);
-			loadedLevelName = name;
 			LoadedLevels.Add(name);
 			Host.LoadLevel(name);
 		}
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); OpenedURLs.Add(url); }
 		public static void Quit() { Debug.Log("Application.Quit"); QuitRequested = true; }
 
-		internal static void Reset() { LoadedLevels.Clear(); OpenedURLs.Clear(); QuitRequested = false; loadedLevelName = null; }
+		internal static void Reset() { LoadedLevels.Clear(); OpenedURLs.Clear(); QuitRequested = false; }
 	}
 
 	public static class Resources
@@ -374,7 +354,6 @@ namespace UnityEngine
 			Host.Build(() => { asset = new GameObject(path); asset.isAsset = true; });
 			return asset;
 		}
-		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 	}
 
 	public static class Physics

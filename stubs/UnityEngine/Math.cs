@@ -8,39 +8,24 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 one { get { return new Vector2(1, 1); } }
-		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
-		public float this[int i]
-		{
-			get { return i == 0 ? x : i == 1 ? y : z; }
-			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
-		}
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -52,7 +37,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
@@ -61,12 +45,6 @@ namespace UnityEngine
 			Vector3 d = b - a; float m = d.magnitude;
 			return m <= maxDelta || m == 0 ? b : a + d / m * maxDelta;
 		}
-		public static float Angle(Vector3 a, Vector3 b)
-		{
-			float d = Mathf.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
-			return d < 1e-15f ? 0 : Mathf.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg;
-		}
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
 	public struct Quaternion
@@ -91,7 +69,6 @@ namespace UnityEngine
 		}
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-		public static float Angle(Quaternion a, Quaternion b) { float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f); return d > 0.999999f ? 0 : Mathf.Acos(d) * 2f * Mathf.Rad2Deg; }
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -188,23 +165,14 @@ namespace UnityEngine
 			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-		{
-			float angle = Angle(from, to);
-			return angle == 0 ? to : Slerp(from, to, Mathf.Min(1f, maxDegrees / angle));
-		}
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ", " + w.ToString("F1") + ")"; }
 	}
 
 	public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color Lerp(Color a, Color b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -214,7 +182,6 @@ namespace UnityEngine
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color && this == (Color)o; }
 		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode(); }
-		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
 
 	public struct Rect
@@ -228,7 +195,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Asin(float f) { return (float)Math.Asin(f); }
@@ -236,17 +202,12 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sign(float f) { return f >= 0 ? 1f : -1f; }
-		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
@@ -258,20 +219,13 @@ namespace UnityEngine
 			return d > 180f ? d - 360f : d;
 		}
 		public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp01(t); }
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		}
-		public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), 1e-5f); }
 	}
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		static readonly System.Random rng = new System.Random();
 		// The int form leaves the top out; the float form may return it.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 }

@@ -30,11 +30,8 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Host.ScheduleDestroy(obj, t); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (obj) Host.DestroyNow(obj); }
 
 		public static Object Instantiate(Object original) { return Host.Clone(original); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = Host.Clone(original);
@@ -72,7 +69,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -108,7 +104,7 @@ namespace UnityEngine
 					if (now) Host.Activate(mb);
 					else
 					{
-						Host.StopCoroutines(mb, null, null);
+						Host.StopCoroutines(mb, null);
 						if (mb.enabled && mb.awake) Host.Call(mb, "OnDisable");
 					}
 				}
@@ -188,7 +184,6 @@ namespace UnityEngine
 			foreach (GameObject g in Host.SceneObjects()) if (g.tag == tag && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
@@ -198,7 +193,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
@@ -232,22 +226,14 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public bool CompareTag(string t) { return owner.tag == t; }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-		public Collider collider { get { return owner.collider; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Renderer renderer { get { return owner.renderer; } }
-		public AudioSource audio { get { return owner.audio; } }
 		public Animation animation { get { return owner.animation; } }
-		public Camera camera { get { return owner.camera; } }
 	}
 
 	public class Behaviour : Component
@@ -265,7 +251,6 @@ namespace UnityEngine
 				Host.Call(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -282,15 +267,9 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, routine, methodName);
 		}
 		// By name, only the coroutines started by name stop.
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName, null); }
-		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, null, routine); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null, null); }
+		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
 
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -300,7 +279,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string byName;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waiting;
 		internal float resumeAt;

@@ -36,16 +36,9 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, "int", value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v = Get(key, "int"); return v == null ? defaultValue : int.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
-		public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { string v = Get(key, "float"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Set(key, "string", value); }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, "string") ?? defaultValue; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { values = new Dictionary<string, string[]>(); Save(); }
 
 		public static void Save()

@@ -1,13 +1,10 @@
 // Stand-in for Unity's engine (UnityEngine): the transform hierarchy. World pose is computed
 // through the parent chain; setting the parent keeps the world pose. Not Unity's code.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World = 0, Self = 1 }
-
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -20,7 +17,6 @@ namespace UnityEngine
 			get { return parentTransform; }
 			set { SetParent(value, true); }
 		}
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 pos = position, scale = lossyScale;
@@ -36,17 +32,7 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public Transform Find(string childName)
-		{
-			foreach (Transform c in children) if (c.name == childName) return c;
-			return null;
-		}
 		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
 
 		public Vector3 position
 		{
@@ -62,8 +48,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return rotation * Vector3.Scale(lossyScale, p) + position; }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -74,17 +58,8 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(v) : v; }
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 euler, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (relativeTo == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
+		/// <summary>Moves in local space.</summary>
+		public void Translate(float x, float y, float z) { position += TransformDirection(new Vector3(x, y, z)); }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 point) { LookAt(point, Vector3.up); }
 		public void LookAt(Vector3 point, Vector3 worldUp)
