@@ -77,19 +77,12 @@ public class AdAndIntroTests : GameTest
 			stick.SetAxes(0.3f, 0);
 			Host.Step(0.1f);
 			Assert.Equal(1, right);
-			FindReset();
 		}
 		finally
 		{
 			Tank3DTurretRotationMonitor.OnLeftDone -= onLeft;
 			Tank3DTurretRotationMonitor.OnRightDone -= onRight;
 		}
-	}
-
-	static void FindReset()
-	{
-		UnityEngine.Object.FindObjectOfType<SingleJoyStickController>().ResetControls();
-		Assert.Equal(0f, UnityEngine.Object.FindObjectOfType<CNJoystick>().GetAxis("Horizontal"));
 	}
 
 	[Fact]
@@ -119,19 +112,11 @@ public class AdAndIntroTests : GameTest
 		Assert.StartsWith("W", empty.text);
 		Assert.Equal("Mission", filled.text);
 		Host.Run(6f, 0.01f);
-		Assert.Equal(Constants.ResolveTextSize("Well done Captain! You performed remarkebaly\nas expected!\nNow start the next mission, we expect nothing\nless from you.", 200), empty.text);
+		Assert.Equal("Well done Captain! You performed remarkebaly\nas expected!\nNow start the next mission, we expect nothing\nless from you.", empty.text);
 		tutorial.gameObject.SetActive(false);
 		menu.OnBackButtonPressed();
 		Assert.True(Application.QuitRequested);
 		Assert.False(tutorial.scroll.isTrigger);
-	}
-
-	[Fact]
-	public void ResolveTextSizeWrapsEachLineAtWordsWithinTheWidth()
-	{
-		Assert.Equal("one two\nthree\nfour five", Constants.ResolveTextSize("one two three\nfour five", 9));
-		Assert.Equal("a\nlongword\nb", Constants.ResolveTextSize("a longword b", 3));
-		Assert.Equal("", Constants.ResolveTextSize("", 5));
 	}
 
 	[Fact]

@@ -111,7 +111,8 @@ public class CartTests : GameTest
 		Collider cartCollider = cart.AddComponent<BoxCollider>();
 		hitBox.gameObject.SendMessage("OnTriggerEnter", cartCollider);
 		Assert.Equal(100f, health.health);
-		Constants.is_inCart = true;
+		g.player.SendMessage("enableDriving_E");
+		Host.Run(0.1f, 0.05f);
 		hitBox.gameObject.SendMessage("OnTriggerEnter", cartCollider);
 		Assert.Equal(92f, health.health);
 		Assert.Contains("cartHit", zombie.GetComponent<Animator>().triggers);

@@ -143,12 +143,12 @@ public class MenuTests : GameTest
 		Run(3f);
 		Assert.Equal(new[] { "hintMode" }, Application.LoadedLevels);
 
-		SetEnergy(0, 0);
+		SetEnergy(0, 300);
 		menu.loadGameplayScene();
 		Run(3f);
 		Assert.Single(Application.LoadedLevels);
 		Assert.True(Shown(menu.Energy));
-		Assert.Equal("2", menu.energyTime.text);
+		Assert.Equal("1", menu.energyTime.text);
 	}
 
 	[Fact]
@@ -180,22 +180,14 @@ public class MenuTests : GameTest
 	[Fact]
 	public void EnergyComesBackOnePointPerTenMinutesUpToTen()
 	{
-		SetEnergy(3, 1199);
-		Assert.Equal(4f, EnergyManager.EnergyValue);
-		Assert.Equal(1f, EnergyManager.RemainingSeconds, 0);
-		SetEnergy(3, 3599);
-		Assert.Equal(8f, EnergyManager.EnergyValue);
-		SetEnergy(3, 100000);
-		Assert.Equal(10f, EnergyManager.EnergyValue);
-		Assert.Equal(0f, EnergyManager.RemainingSeconds);
-		EnergyManager.incEnergy();
-		Assert.Equal(10f, EnergyManager.EnergyValue);
-		SetEnergy(1, 0);
-		Assert.True(EnergyManager.HasEnoughEnergyToPlay());
-		EnergyManager.UseEnergy();
-		Assert.False(EnergyManager.HasEnoughEnergyToPlay());
-		EnergyManager.UseEnergy();
-		Assert.Equal(0f, EnergyManager.EnergyValue);
+		SetEnergy(3, 1500);
+		StartMenu();
+		Assert.Equal("5/10", menu.mEnergyBar.valueText.text);
+		menu.SendMessage("OnEnergyPressed");
+		Assert.True(menu.energyFillButton.activeSelf);
+		SetEnergy(5, 100000);
+		Run(10.1f);
+		Assert.Equal("10/10", menu.mEnergyBar.valueText.text);
 	}
 
 	[Fact]

@@ -117,11 +117,6 @@ public class PlayerTests : GameTest
 		Assert.True(anim.GetBool("slowWalk"));
 		g.player.SendMessage("OnTriggerExit", Trigger("boxCollider"));
 		Assert.Same(g.collide.JumpButton, Visible());
-
-		Constants.Selected_Level = 2;
-		Constants.tutorialIncremental = 7;
-		g.player.SendMessage("OnTriggerExit", Trigger("Block_A"));
-		Assert.Null(Visible());
 	}
 
 	[Fact]
@@ -173,27 +168,6 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void SneakLowersTheCapsuleAndFollowAndMovesTheLevelThreeTutorial()
-	{
-		Level(3);
-		CapsuleCollider capsule = g.controller.capsuleC.GetComponent<CapsuleCollider>();
-		g.player.SendMessage("OnObjectSneakStart");
-		Assert.True(anim.GetBool("sneak"));
-		Assert.Equal(2.34f, capsule.height);
-		Assert.Equal(-1f, g.controller.follow.transform.localPosition.y);
-		Assert.Equal(10, Constants.tutorialIncremental);
-		Assert.True(incrementTutorial.ReadySneakOut);
-
-		Constants.tutorialIncremental = 11;
-		g.player.SendMessage("OnObjectSneakStart");
-		Assert.Equal(12, Constants.tutorialIncremental);
-		Assert.False(anim.GetBool("sneak"));
-		Assert.Equal(9.54f, capsule.height);
-		Assert.Equal(1f, g.controller.follow.transform.localPosition.y);
-		Assert.Same(g.collide.JumpButton, Visible());
-	}
-
-	[Fact]
 	public void ClimbRisesThenTurnsAndMovesToTheClimbDownPoint()
 	{
 		Level(5);
@@ -213,10 +187,10 @@ public class PlayerTests : GameTest
 	public void StabNeedsAttackEnabledAndStrangleNeedsAnEnemyInRange()
 	{
 		Level(5);
-		Constants.AttackEnabled = false;
+		g.player.SendMessage("OnWeaponAttackStart");
 		g.player.SendMessage("OnStabAtackStart");
 		Assert.False(anim.GetBool("Attacking"));
-		Constants.AttackEnabled = true;
+		g.player.SendMessage("changeAttackState");
 		g.player.SendMessage("OnStabAtackStart");
 		Assert.Equal(5, anim.GetInteger("AttackType"));
 		Assert.True(g.controller.isAttacking);

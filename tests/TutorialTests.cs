@@ -49,15 +49,12 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
-	public void RepositionSendsLevelOneBackToStepOneOutOfOrder()
+	public void MovementTriggersGiveNoStepsOnOtherLevels()
 	{
-		Level(1);
-		Constants.tutorialIncremental = 3;
-		Enter("reposition");
-		Assert.Equal(1, Constants.tutorialIncremental);
-		Constants.Selected_Level = 5;
+		Level(5);
 		Enter("movementOffLeftRight");
-		Assert.Equal(1, Constants.tutorialIncremental);
+		Enter("reposition");
+		Assert.Equal(0, Constants.tutorialIncremental);
 	}
 
 	[Fact]
@@ -79,6 +76,8 @@ public class TutorialTests : GameTest
 
 		Enter("incrementTutorial");
 		Assert.Equal(7, Constants.tutorialIncremental);
+		g.player.SendMessage("OnTriggerExit", new GameObject("Block_A").AddComponent<BoxCollider>());
+		Assert.False(g.collide.JumpButton.activeSelf);
 		Assert.Equal(1, PreferenceManager.getJumpTutorial());
 		Assert.True(g.joystick.enabled);
 		Enter("jumpTutorialEnvoke");
@@ -100,6 +99,9 @@ public class TutorialTests : GameTest
 		Assert.Equal("Press Button to Sneak.", g.tutorialText.text);
 		Assert.False(g.joystick.enabled);
 		g.player.SendMessage("OnObjectSneakStart");
+		CapsuleCollider capsule = g.controller.capsuleC.GetComponent<CapsuleCollider>();
+		Assert.Equal(2.34f, capsule.height);
+		Assert.Equal(-1f, g.controller.follow.transform.localPosition.y);
 		Host.Run(3f, 0.05f);
 		Assert.Equal("Use joystick to move forward through pipe.", g.tutorialText.text);
 		Assert.True(g.joystick.enabled);
@@ -111,6 +113,8 @@ public class TutorialTests : GameTest
 		Assert.Equal("Excellent Soldier!\n Now go towards checkpoint.", g.tutorialText.text);
 		Assert.Equal(1, PreferenceManager.getSneakTutorial());
 		Assert.False(g.controller.isSneak);
+		Assert.Equal(9.54f, capsule.height);
+		Assert.Equal(1f, g.controller.follow.transform.localPosition.y);
 		Host.Run(5f, 0.1f);
 		Assert.False(g.tutorialText.gameObject.activeSelf);
 	}

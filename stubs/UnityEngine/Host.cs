@@ -80,12 +80,11 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 		}
 
-		/// <summary>Clears every object, coroutine, invoke, time and PlayerPrefs for a fresh run.</summary>
+		/// <summary>Clears every object (disabled and destroyed as a scene unload does), coroutine, invoke, time and PlayerPrefs for a fresh run.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			Building = false;
+			ClearScene();
 			Time.Reset();
 			PlayerPrefs.DeleteAll();
 			Application.Reset();
