@@ -124,7 +124,7 @@ public class CheckCollide : MonoBehaviour {
 			isColliding = false;
 			setActiveTrue(rope);
 			isSneak=false;
-			GameObject[] go = GameObject.FindGameObjectsWithTag("ladderUp1");
+			GameObject[] go = System.Array.FindAll(Resources.FindObjectsOfTypeAll<GameObject>(), g => g.CompareTag("ladderUp1"));
 			foreach (GameObject hit in go) {
 				hit.SetActive(true);
 			}
@@ -312,7 +312,7 @@ public class CheckCollide : MonoBehaviour {
 		}
 		else if(other.name=="climbActivator"){
 			
-			GameObject[] go = GameObject.FindGameObjectsWithTag("ladderUp1");
+			GameObject[] go = System.Array.FindAll(Resources.FindObjectsOfTypeAll<GameObject>(), g => g.CompareTag("ladderUp1"));
 			foreach (GameObject hit in go) {
 				hit.SetActive(true);
 			}

@@ -685,6 +685,8 @@ public class Controller3DExample : MonoBehaviour
         if (playerAnim.GetBool("ClimbLadderUp"))
         {
             playerAnim.SetBool("ClimbLadderUp", false);
+            // Gravity, switched off while the stick rested on the ladder, comes back on leaving it.
+            GetComponent<Rigidbody>().useGravity = true;
         }
         else
         {

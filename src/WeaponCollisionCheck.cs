@@ -73,11 +73,15 @@ public class WeaponCollisionCheck : MonoBehaviour
 			Collider[] components = GetComponents<Collider>();
 			foreach (Collider collider in components)
 			{
+				collider.enabled = true;
 				// SelfColliders is set only in Start when self is assigned.
+				if (SelfColliders == null)
+				{
+					continue;
+				}
 				Collider[] selfColliders = SelfColliders;
 				foreach (Collider col in selfColliders)
 				{
-					collider.enabled = true;
 					if (col.enabled)
 					{
 						Physics.IgnoreCollision(collider, col);

@@ -34,10 +34,11 @@ public class Zombie : MonoBehaviour {
 	}
 
 	IEnumerator HitAnimationWithRecover(){
-		// Saved before the hit so that state comes back after 0.5 seconds.
+		// Saved before the hit so that state comes back after 0.5 seconds. A hit landing inside an
+		// earlier one saves Hit, and leaves the recovery to that earlier one.
 		ZombieAnimationHandler.AnimState prevAnim = animHandler.currAnim;
 		animHandler.playAnimation(ZombieAnimationHandler.AnimState.Hit);
 		yield return new WaitForSeconds(0.5f);
-		animHandler.playAnimation(prevAnim);
+		if (prevAnim != ZombieAnimationHandler.AnimState.Hit) animHandler.playAnimation(prevAnim);
 	}
 }

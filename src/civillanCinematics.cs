@@ -38,7 +38,8 @@ public class civillanCinematics : MonoBehaviour {
         // Woken every frame so the rigidbody never falls asleep while standing still.
         rigidbody.WakeUp();
 
-        if (startedFollowing == true)
+        // killed stays true while alive, so a dead civilian no longer follows.
+        if (startedFollowing == true && killed)
         {
 
 
@@ -100,6 +101,7 @@ public class civillanCinematics : MonoBehaviour {
                     killed = false;
 
                     anim.SetInteger("State", 2);
+                    self.enabled = false;
                     GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>().gameOver();
                     ismovingPartnerLevel = false;
                 }

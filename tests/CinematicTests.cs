@@ -149,6 +149,10 @@ public class CinematicTests : GameTest
 		Assert.Equal(0f, partner.health);
 		Assert.True(hud.gameOverPanel.activeSelf);
 		Assert.False(partner.ismovingPartnerLevel);
+		Vector3 fell = partner.transform.position;
+		Host.Run(0.5f, 0.1f);
+		Assert.Equal(2, partner.anim.GetInteger("State"));
+		Assert.Equal(fell, partner.transform.position);
 
 		Constants.Selected_Level = 6;
 		partner.gameObject.SendMessage("OnTriggerEnter", new GameObject("Exit") { tag = Constants.TANK3D_TAG_ESCAPE_CHECKPOINT }.AddComponent<BoxCollider>());

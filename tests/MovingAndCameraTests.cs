@@ -75,6 +75,8 @@ public class MovingAndCameraTests : GameTest
 		Assert.True(anim.IsPlaying("attack1") || anim.IsPlaying("attack2"));
 		zombie.OnHit();
 		Assert.True(anim.IsPlaying("hit1"));
+		Host.Run(0.2f, 0.1f);
+		zombie.OnHit();
 		Host.Run(0.6f, 0.1f);
 		Assert.Equal(ZombieAnimationHandler.AnimState.Attack, zombie.animHandler.currAnim);
 		target.transform.position = new Vector3(0, 0, 40);
@@ -156,7 +158,6 @@ public class MovingAndCameraTests : GameTest
 			mainCam = At("Main Camera", new Vector3(0, 0, -10), "MainCamera");
 			mainCam.AddComponent<Camera>();
 			parent = At("Rig", Vector3.zero);
-			parent.transform.eulerAngles = new Vector3(0, 90, 0);
 			child = new GameObject("Anchor");
 			child.transform.SetParent(parent.transform, true);
 			child.transform.localPosition = new Vector3(0, 0, 1);
@@ -177,7 +178,10 @@ public class MovingAndCameraTests : GameTest
 			player.AddComponent<LookAtStickMAn>().baseOffsetAngle = 10;
 		});
 		Host.Step(0.1f);
-		Assert.Equal(new Vector3(1, 0, -1), parent.transform.position);
+		child.transform.position = new Vector3(2, 0, 1);
+		Host.Step(0.1f);
+		Assert.Equal(new Vector3(2, 0, 0), parent.transform.position);
+		Assert.Equal(new Vector3(0, 0, 1), child.transform.localPosition);
 		Assert.Equal(0f, flat.transform.eulerAngles.y, 1);
 		Assert.Equal(2.4f, scaled.transform.localScale.x);
 		Assert.Equal(180f, pointer.transform.eulerAngles.y, 1);

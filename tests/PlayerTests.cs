@@ -86,6 +86,9 @@ public class PlayerTests : GameTest
 		Host.Step(0.05f);
 		Assert.False(anim.GetBool("ladderUp"));
 		Assert.False(g.player.GetComponent<Rigidbody>().useGravity);
+		g.player.SendMessage("OnLadderUp");
+		Assert.False(anim.GetBool("ClimbLadderUp"));
+		Assert.True(g.player.GetComponent<Rigidbody>().useGravity);
 	}
 
 	[Fact]
@@ -104,8 +107,14 @@ public class PlayerTests : GameTest
 		Assert.Same(g.collide.HandJumpButton, Visible());
 		g.player.SendMessage("OnTriggerEnter", Trigger("playerHurdle"));
 		Assert.Same(g.collide.SneakButton, Visible());
+		GameObject ladderUp = new GameObject("LadderUp") { tag = "ladderUp1" };
+		ladderUp.SetActive(false);
 		g.player.SendMessage("OnTriggerEnter", Trigger("ropeCollider"));
 		Assert.Same(g.collide.rope, Visible());
+		Assert.True(ladderUp.activeSelf);
+		ladderUp.SetActive(false);
+		g.player.SendMessage("OnTriggerStay", Trigger("climbActivator"));
+		Assert.True(ladderUp.activeSelf);
 		g.player.SendMessage("OnTriggerEnter", Trigger("left"));
 		Assert.Same(g.collide.rope, Visible());
 		g.player.SendMessage("OnTriggerEnter", Trigger("right"));
@@ -273,7 +282,6 @@ public class PlayerTests : GameTest
 		events.isPlayer = false;
 		WeaponCollisionCheck baton = new GameObject("Baton").AddComponent<WeaponCollisionCheck>();
 		baton.gameObject.AddComponent<BoxCollider>();
-		baton.self = guard.AddComponent<CapsuleCollider>();
 		baton.bloodSplat = g.weapon.bloodSplat;
 		events.weapon = baton;
 		Host.Step(0.05f);
@@ -284,6 +292,7 @@ public class PlayerTests : GameTest
 		baton.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(100f, player.health);
 		guard.SendMessage("OnWeaponAttackStart");
+		Assert.True(baton.GetComponent<Collider>().enabled);
 		baton.gameObject.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(90f, player.health);
 		guard.SendMessage("OnWeaponAttackEnd");

@@ -353,6 +353,13 @@ namespace UnityEngine
 			Host.Build(() => { asset = new GameObject(path); asset.isAsset = true; });
 			return asset;
 		}
+		/// <summary>The scene's loaded objects of type T, active or not.</summary>
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			List<T> list = new List<T>();
+			foreach (GameObject go in Host.SceneObjects()) if (go is T) list.Add((T)(Object)go);
+			return list.ToArray();
+		}
 	}
 
 	public static class Physics
