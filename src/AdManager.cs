@@ -52,6 +52,7 @@ public class AdManager
     {
         if (PreferenceManager.AdsRemoved) return;
 
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(AdMob_AllInterstitial);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
@@ -67,7 +68,7 @@ public class AdManager
         {
 
             // A fresh handler is attached before each show so a new interstitial is requested once
-            // this one closes; each request replaces the interstitial object.
+            // this one closes; each request destroys the old interstitial object and replaces it.
             interstitial.AdClosed += delegate(object sender, EventArgs e)
             {
                 RequestAdMobInterstitial();

@@ -46,8 +46,8 @@ public class GunFire : MonoBehaviour
 		{
 			// set to player aiming the target
 			Vector3 newtarget = Hit.transform.position;
-			// Zeroing y keeps the turn a pure yaw, so the player never tilts toward the target.
-			newtarget.y = 0;
+			// The player's own height keeps the turn a pure yaw, so the player never tilts toward the target.
+			newtarget.y = transform.position.y;
 			transform.LookAt(newtarget);
 			
 			Hit.collider.GetComponent<HealthController>().getHitWithDamage(5, 1, true);

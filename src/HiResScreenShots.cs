@@ -129,6 +129,7 @@ public class HiResScreenShots : MonoBehaviour {
 		Texture2D storedSelfi = DesiredSizeScreenShot(Width/selfiFactor, Height/selfiFactor);
 		
 		byte[] bytes = storedSelfi.EncodeToPNG();
+		Destroy(storedSelfi);
 		string filename = ScreenShotName();
 		System.IO.File.WriteAllBytes(filename, bytes);
 		

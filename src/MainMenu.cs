@@ -66,6 +66,7 @@ public class MainMenu : MonoBehaviour
     public TextMesh cashCurrency;
 
     public TextMesh energyFillText;
+    string energyFillDefault;
 
     public TextMesh levelNumber;
     public Transform  levelBar;
@@ -519,6 +520,9 @@ public class MainMenu : MonoBehaviour
         // and 600 s gives 2.
         int t = (int)(EnergyManager.RemainingSeconds / 600f) + 1;
         energyTime.text = (t).ToString();
+        // The panel's own text comes back whenever energy is below the cap.
+        if (energyFillDefault == null) energyFillDefault = energyFillText.text;
+        energyFillText.text = energyFillDefault;
 
         // Energy is capped at 10; the refill button appears only below the cap.
         energyFillButton.SetActive( (EnergyManager.EnergyValue < 10f) );
@@ -582,6 +586,7 @@ public class MainMenu : MonoBehaviour
     void RateUsYES()
     {
         PreferenceManager.HasRatedUs = true;
+        RateUs.MoveToPostion(1);
         SetIgnoreInput(false);
         Application.OpenURL("market://details?id=com.example.app");
     }

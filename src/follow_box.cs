@@ -37,12 +37,12 @@ public class follow_box : MonoBehaviour {
 		GameObject obj = null;
 		var path = new NavMeshPath();
 		// The path is worked out from the agent's current destination, and only its first segment
-		// is used below.
+		// is used below; a path without one places no markers.
 		agent.CalculatePath(agent.destination, path);
 
 
 
-		for(int i = distribution_count; i>0; i--)
+		for(int i = distribution_count; i>0 && path.corners.Length > 1; i--)
 		{
 			// The fraction is 1/i, so with 10 markers the points fall at 0.1, 0.111, ..., 0.5, 1
 			// of the segment, bunched near the start.

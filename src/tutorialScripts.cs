@@ -227,16 +227,16 @@ public GameObject PropSciFiGun;
 					KickFightButton.SetActive(true);
 					KickFightHand.SetActive(true);
 					true_false = false;
-					Enemies[2].GetComponent<Animator>().SetTrigger("StickPoliceKick");
+					System.Array.Find(Enemies, e => e != null && e.GetComponent<HealthController>().health > 0).GetComponent<Animator>().SetTrigger("StickPoliceKick");
 				}
 
 			}
 			else if (count == 2)
 			{
 				KickFightButton.SetActive(false);
-				// This branch repeats every frame while two are down. LastEnemy must be set here
-				// before FirmhandOnEnemy runs.
-				LastEnemy = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_ENEMY);
+				// This branch repeats every frame while two are down. LastEnemy, the one still
+				// standing, must be set here before FirmhandOnEnemy runs.
+				LastEnemy = System.Array.Find(Enemies, e => e != null && e.GetComponent<HealthController>().health > 0);
 				GuiObject.SetActive(true);
 				ExampleGui exG = GuiObject.GetComponent<ExampleGui>();
 				exG.enabled = true;
@@ -316,7 +316,7 @@ public GameObject PropSciFiGun;
 		StartCoroutine(AnimateText("Use JoyStick to move forward."));
 		LeanTween.moveLocalY(JoystickTutorial,-100,1).setLoopClamp().setUseEstimatedTime(true);
 		Joystick.GetComponent<CNJoystick>().Enable();
-        GAManager.Instance.LogDesignEvent("Tutoria2:Step1");
+        GAManager.Instance.LogDesignEvent("Tutorial2:Step1");
 		StartCoroutine(jumpNow());
 	}
 
@@ -357,7 +357,7 @@ public GameObject PropSciFiGun;
         PreferenceManager.setJumpTutorial();
 		StartCoroutine(AnimateText("Great !\nNow move towards next hurdle."));
 		TheJumpButton.SetActive(false);
-        GAManager.Instance.LogDesignEvent("Tutoria2:Complete");
+        GAManager.Instance.LogDesignEvent("Tutorial2:Complete");
         Debug.Log("Tut: "+Constants.tutorialIncremental);
         while (Constants.tutorialIncremental < 7)
         {
@@ -559,7 +559,7 @@ public GameObject PropSciFiGun;
 		JoystickTutorial_left.SetActive(true);
 		yield return new WaitForSeconds(1f);
 
-		StartCoroutine(AnimateText("Move JoyStick right to move right side."));
+		StartCoroutine(AnimateText("Move JoyStick left to move left side."));
 		LeanTween.move(JoystickTutorial_left,new Vector3(JoystickTutorial_left.transform.position.x-60,JoystickTutorial_left.transform.position.y+40,JoystickTutorial_left.transform.position.z),1f).setLoopClamp().setUseEstimatedTime(true);
 		GameObject.FindGameObjectWithTag("PlayerGolfCart").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 
