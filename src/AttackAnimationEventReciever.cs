@@ -39,7 +39,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 		// The weapons learn whether they belong to the player before any attack event fires.
 		if (weapon != null)
 		{
-			Debug.Log(base.gameObject.name);
+			Debug.Log(gameObject.name);
 			weapon.SetIsPlayer(isPlayer);
 		}
 		if (LegWeapon != null)
@@ -75,27 +75,26 @@ public class AttackAnimationEventReciever : MonoBehaviour
 			{
 				if (Constants.is_cart_touched_escape)
 				{
-					base.gameObject.GetComponent<NavMeshAgent>().enabled = false;
-					base.gameObject.GetComponent<Animator>().SetBool("movingForTakeSelfie", false);
+					gameObject.GetComponent<NavMeshAgent>().enabled = false;
+					gameObject.GetComponent<Animator>().SetBool("movingForTakeSelfie", false);
 				}
 				SelfiButton.SetActive(true);
 				GetComponent<CharacterController>().enabled = false;
 				GetComponent<Animator>().SetFloat("Translate", 0.2f);
 			}
-			// The bool cast checks the optional GolfCartButton reference before use.
-			if (other.tag == "PlayerGolfCollider" && (bool)GolfCartButton)
+			// GolfCartButton is optional, so it is checked before use.
+			if (other.tag == "PlayerGolfCollider" && GolfCartButton)
 			{
 				GolfCartButton.SetActive(true);
 			}
 			// Only on level 2, and only when an enemy touches the player, do both turn to face
 			// each other.
-			if (Constants.Selected_Level == 2 && other.tag == Constants.TANK3D_TAG_PLAYER && base.tag == Constants.TANK3D_TAG_ENEMY)
+			if (Constants.Selected_Level == 2 && other.tag == Constants.TANK3D_TAG_PLAYER && tag == Constants.TANK3D_TAG_ENEMY)
 			{
 				EnemyCollide = true;
-				GameObject Enemy = base.gameObject;
 				pl = other.gameObject;
-				StartCoroutine(ContinuousLooking(Enemy));
-				other.gameObject.transform.LookAt(base.transform.position);
+				StartCoroutine(ContinuousLooking(gameObject));
+				other.gameObject.transform.LookAt(transform.position);
 			}
 		}
 		catch (Exception)
@@ -116,11 +115,11 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
 	private void OnTriggerExit(Collider other)
 	{
-		if (other.tag == "PlayerGolfCollider" && (bool)GolfCartButton)
+		if (other.tag == "PlayerGolfCollider" && GolfCartButton)
 		{
 			GolfCartButton.SetActive(false);
 		}
-		if (Constants.Selected_Level == 2 && other.tag == Constants.TANK3D_TAG_PLAYER && base.tag == Constants.TANK3D_TAG_ENEMY)
+		if (Constants.Selected_Level == 2 && other.tag == Constants.TANK3D_TAG_PLAYER && tag == Constants.TANK3D_TAG_ENEMY)
 		{
 		}
 	}
@@ -188,7 +187,6 @@ public class AttackAnimationEventReciever : MonoBehaviour
 				sword2.enableCollider();
 				sword2.canHit = true;
 			}
-			AIController aICon = GetComponent<AIController>();
 			if (!isPlayer)
 			{
 				weapon.setEnemyAttack(true);
@@ -243,7 +241,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 	public void disableWeaponObject()
 	{
 		weapon.canHit = false;
-		UnityEngine.Object.Destroy(weapon.gameObject);
+		Destroy(weapon.gameObject);
 	}
 
 	private void changeAttackState()

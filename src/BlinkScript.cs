@@ -13,7 +13,7 @@ public class BlinkScript : MonoBehaviour
 
 	private void Start()
 	{
-		base.transform.position = new Vector3(base.transform.position.x, WarningDiscHeight, base.transform.position.z);
+		transform.position = new Vector3(transform.position.x, WarningDiscHeight, transform.position.z);
 	}
 
 	private void Update()
@@ -36,7 +36,7 @@ public class BlinkScript : MonoBehaviour
 		{
 			// With BlinkTime 0 the toggle happens every frame.
 			yield return new WaitForSeconds(BlinkTime);
-			base.renderer.enabled = !base.renderer.enabled;
+			renderer.enabled = !renderer.enabled;
 		}
 	}
 }

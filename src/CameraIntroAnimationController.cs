@@ -24,14 +24,13 @@ public class CameraIntroAnimationController : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		GameObject[] uI = UI;
-		foreach (GameObject gameObject in uI)
+		foreach (GameObject uiObject in UI)
 		{
-			gameObject.SetActive(false);
+			uiObject.SetActive(false);
 		}
-		((Behaviour)base.gameObject.GetComponent<SmoothFollow>()).enabled = false;
-		base.gameObject.transform.localPosition = startingPosition;
-		base.gameObject.transform.localRotation = Quaternion.Euler(startingRotation);
+		gameObject.GetComponent<SmoothFollow>().enabled = false;
+		gameObject.transform.localPosition = startingPosition;
+		gameObject.transform.localRotation = Quaternion.Euler(startingRotation);
 		StartCoroutine(startAnimating());
 	}
 
@@ -48,7 +47,7 @@ public class CameraIntroAnimationController : MonoBehaviour
 				isAnimatingPosition = true;
 				// Tween length is time + delayForText so the motion spans both the typing and the
 				// pause after it; e.g. time 3 and delay 1 gives a 4 second move.
-				LeanTween.moveLocal(base.gameObject, animationData[i].localPosition, animationData[i].time + animationData[i].delayForText).setEase(animationData[i].tweenType).setOnComplete((Action<object>)delegate
+				LeanTween.moveLocal(gameObject, animationData[i].localPosition, animationData[i].time + animationData[i].delayForText).setEase(animationData[i].tweenType).setOnComplete((Action<object>)delegate
 				{
 					isAnimatingPosition = false;
 				});
@@ -59,7 +58,7 @@ public class CameraIntroAnimationController : MonoBehaviour
 				isAnimatingRotation = true;
 				// Rotation is relative to the pose at the start of this step, so deltas accumulate
 				// across steps.
-				LeanTween.rotate(base.gameObject, base.gameObject.transform.localRotation.eulerAngles + animationData[i].rotataionDelta, animationData[i].time + animationData[i].delayForText).setEase(animationData[i].tweenTypeRotation).setOnComplete((Action<object>)delegate
+				LeanTween.rotate(gameObject, gameObject.transform.localRotation.eulerAngles + animationData[i].rotataionDelta, animationData[i].time + animationData[i].delayForText).setEase(animationData[i].tweenTypeRotation).setOnComplete((Action<object>)delegate
 				{
 					isAnimatingRotation = false;
 				});
@@ -69,7 +68,7 @@ public class CameraIntroAnimationController : MonoBehaviour
 				int j = 1;
 				// One character per time/Length seconds, so typing always takes about time
 				// seconds; e.g. 20 chars over 2s is 0.1s each.
-				float deltaForText = animationData[i].time / (float)animationData[i].message.Length;
+				float deltaForText = animationData[i].time / animationData[i].message.Length;
 				while (j <= animationData[i].message.Length)
 				{
 					textmesh.text = animationData[i].message.Substring(0, j++);
@@ -89,18 +88,17 @@ public class CameraIntroAnimationController : MonoBehaviour
 			}
 			textmesh.text = string.Empty;
 		}
-		base.gameObject.GetComponent<CameraFade>().StartFade(new Color(0f, 0f, 0f, 1f), 1f);
+		gameObject.GetComponent<CameraFade>().StartFade(new Color(0f, 0f, 0f, 1f), 1f);
 		// Waits past the 1s fade so the SmoothFollow jump happens while the screen is black.
 		yield return new WaitForSeconds(1.5f);
-		((Behaviour)base.gameObject.GetComponent<SmoothFollow>()).enabled = true;
+		gameObject.GetComponent<SmoothFollow>().enabled = true;
 		yield return new WaitForSeconds(0.75f);
-		base.gameObject.GetComponent<CameraFade>().StartFade(new Color(0f, 0f, 0f, 0f), 2f);
-		GameObject[] uIGameObjects = UI;
-		foreach (GameObject uIGameObject in uIGameObjects)
+		gameObject.GetComponent<CameraFade>().StartFade(new Color(0f, 0f, 0f, 0f), 2f);
+		foreach (GameObject uiObject in UI)
 		{
-			uIGameObject.SetActive(true);
+			uiObject.SetActive(true);
 		}
-		UnityEngine.Object.FindObjectOfType<SingleJoyStickController>().ResetControls();
+		FindObjectOfType<SingleJoyStickController>().ResetControls();
 		Constants.isBackButtonDisabled = false;
 	}
 }

@@ -12,12 +12,12 @@ public class CharacterControllerPhysicsPush : MonoBehaviour
 		Rigidbody attachedRigidbody = hit.collider.attachedRigidbody;
 		// Hits where the move points steeply down (y below -0.3) are ignored, so standing on a
 		// body does not shove it.
-		if (!(attachedRigidbody == null) && !attachedRigidbody.isKinematic && !(hit.moveDirection.y < -0.3f))
+		if (attachedRigidbody != null && !attachedRigidbody.isKinematic && !(hit.moveDirection.y < -0.3f))
 		{
 			// Only the horizontal direction is used; e.g. move (1,0,0) with pushPower 2 sets
 			// velocity (2,0,0).
-			Vector3 vector = new Vector3(hit.moveDirection.x, 0f, hit.moveDirection.z);
-			attachedRigidbody.velocity = vector * pushPower;
+			Vector3 pushDirection = new Vector3(hit.moveDirection.x, 0f, hit.moveDirection.z);
+			attachedRigidbody.velocity = pushDirection * pushPower;
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class Fadein : MonoBehaviour
 
 	private void OnEnable()
 	{
-		LeanTween.value(base.gameObject, delegate(Color val)
+		LeanTween.value(gameObject, delegate(Color val)
 		{
 			for (int i = 0; i < bg.Length; i++)
 			{

@@ -38,9 +38,7 @@ public class Tank3DAfterFirstLevelPlayTutorial : MonoBehaviour
 		objectToActivate.gameObject.SetActive(true);
 		// Only the first empty TextMesh under the object gets the text, so already-filled labels
 		// are left alone.
-		TextMesh[] componentsInChildren = objectToActivate.GetComponentsInChildren<TextMesh>();
-		TextMesh[] array = componentsInChildren;
-		foreach (TextMesh textMesh in array)
+		foreach (TextMesh textMesh in objectToActivate.GetComponentsInChildren<TextMesh>())
 		{
 			if (textMesh.text.Equals(string.Empty))
 			{
@@ -63,7 +61,7 @@ public class Tank3DAfterFirstLevelPlayTutorial : MonoBehaviour
 		while (i <= str.Length)
 		{
 			text.text = str.Substring(0, i++);
-			yield return new WaitForSeconds(1f / (float)speed);
+			yield return new WaitForSeconds(1f / speed);
 		}
 	}
 }

@@ -36,10 +36,9 @@ public class Tank3DBeforePlayTutorial : MonoBehaviour
 
 	private void Start()
 	{
-		Transform[] optionsButtons = OptionsButtons;
-		foreach (Transform transform in optionsButtons)
+		foreach (Transform button in OptionsButtons)
 		{
-			transform.gameObject.SetActive(false);
+			button.gameObject.SetActive(false);
 		}
 		GAManager.Instance.LogDesignEvent("Welcome");
 	}
@@ -59,9 +58,7 @@ public class Tank3DBeforePlayTutorial : MonoBehaviour
 	private void ActivateObject(Transform objectToActivate, string str, int width)
 	{
 		objectToActivate.gameObject.SetActive(true);
-		TextMesh[] componentsInChildren = objectToActivate.GetComponentsInChildren<TextMesh>();
-		TextMesh[] array = componentsInChildren;
-		foreach (TextMesh textMesh in array)
+		foreach (TextMesh textMesh in objectToActivate.GetComponentsInChildren<TextMesh>())
 		{
 			if (textMesh.text.Equals(string.Empty))
 			{
@@ -85,7 +82,7 @@ public class Tank3DBeforePlayTutorial : MonoBehaviour
 		while (i <= str.Length)
 		{
 			text.text = str.Substring(0, i++);
-			yield return new WaitForSeconds(1f / (float)speed);
+			yield return new WaitForSeconds(1f / speed);
 		}
 	}
 

@@ -20,7 +20,7 @@ public class Tank3DEncounter : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (base.enabled && other.CompareTag("MoPubManager"))
+		if (enabled && other.CompareTag("MoPubManager"))
 		{
 			if (OnTankEncounter != null)
 			{
@@ -28,7 +28,7 @@ public class Tank3DEncounter : MonoBehaviour
 			}
 			// Disabling the component marks the encounter as used; Unity still delivers trigger
 			// messages to disabled scripts, so the check above blocks repeats.
-			base.enabled = false;
+			enabled = false;
 		}
 	}
 

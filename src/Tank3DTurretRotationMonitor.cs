@@ -54,7 +54,7 @@ public class Tank3DTurretRotationMonitor : MonoBehaviour
 			Left += angle;
 			// Left turns arrive as negative angles; e.g. summed angles below -0.25 complete the
 			// left step.
-			if (Left < -1f * LearnThreshold)
+			if (Left < -LearnThreshold)
 			{
 				IsLeftDone = true;
 				// Right turns made before the left step finished are discarded.

@@ -19,11 +19,11 @@ public class Tank3DTutorialPointerAnimation : MonoBehaviour
 		if (IsScaleAnimation)
 		{
 			// Vector2 converts to a Vector3 with z = 0, so the z scale goes to zero.
-			LeanTween.scale(base.gameObject, Vector2.one * ScaleFactor, 0.5f).setLoopPingPong();
+			LeanTween.scale(gameObject, Vector2.one * ScaleFactor, 0.5f).setLoopPingPong();
 		}
 		else if (IsTranslationAnimation)
 		{
-			LeanTween.moveLocal(base.gameObject, base.transform.localPosition + TranslationVector, 0.5f).setLoopPingPong();
+			LeanTween.moveLocal(gameObject, transform.localPosition + TranslationVector, 0.5f).setLoopPingPong();
 		}
 	}
 

@@ -21,7 +21,7 @@ public class WeaponCollisionCheck : MonoBehaviour
 
 	private bool enemyAttack;
 
-	private bool isDownAnnim;
+	private bool isDownAnim;
 
 	private Collider[] SelfColliders;
 
@@ -36,7 +36,7 @@ public class WeaponCollisionCheck : MonoBehaviour
 	private IEnumerator Start()
 	{
 		yield return new WaitForEndOfFrame();
-		if ((bool)self)
+		if (self)
 		{
 			SelfColliders = self.GetComponents<Collider>();
 			Collider[] cols = GetComponents<Collider>();
@@ -46,8 +46,7 @@ public class WeaponCollisionCheck : MonoBehaviour
 				{
 					continue;
 				}
-				Collider[] selfColliders = SelfColliders;
-				foreach (Collider selfCol in selfColliders)
+				foreach (Collider selfCol in SelfColliders)
 				{
 					// The collider is enabled briefly so IgnoreCollision can be registered, then
 					// left disabled until an attack starts.
@@ -68,10 +67,9 @@ public class WeaponCollisionCheck : MonoBehaviour
 	/// </summary>
 	public void enableCollider()
 	{
-		if (base.gameObject.activeInHierarchy)
+		if (gameObject.activeInHierarchy)
 		{
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider collider in components)
+			foreach (Collider collider in GetComponents<Collider>())
 			{
 				collider.enabled = true;
 				// SelfColliders is set only in Start when self is assigned.
@@ -79,8 +77,7 @@ public class WeaponCollisionCheck : MonoBehaviour
 				{
 					continue;
 				}
-				Collider[] selfColliders = SelfColliders;
-				foreach (Collider col in selfColliders)
+				foreach (Collider col in SelfColliders)
 				{
 					if (col.enabled)
 					{
@@ -97,10 +94,9 @@ public class WeaponCollisionCheck : MonoBehaviour
 
 	public void disableCollider()
 	{
-		if (base.gameObject.activeInHierarchy)
+		if (gameObject.activeInHierarchy)
 		{
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider collider in components)
+			foreach (Collider collider in GetComponents<Collider>())
 			{
 				collider.enabled = false;
 			}
@@ -109,9 +105,9 @@ public class WeaponCollisionCheck : MonoBehaviour
 
 	private void OnCollisionEnter(Collision collision)
 	{
-		MonoBehaviour.print(base.gameObject.name);
+		print(gameObject.name);
 		// The leg hitbox never damages the player.
-		if (base.gameObject.name == "LegWeapon" && collision.gameObject.tag == Constants.TANK3D_TAG_PLAYER)
+		if (gameObject.name == "LegWeapon" && collision.gameObject.tag == Constants.TANK3D_TAG_PLAYER)
 		{
 			return;
 		}
@@ -119,33 +115,31 @@ public class WeaponCollisionCheck : MonoBehaviour
 		{
 			return;
 		}
-		MonoBehaviour.print(collision.gameObject.name);
+		print(collision.gameObject.name);
 		Debug.Log(collision.gameObject.name);
-		HealthController component = collision.gameObject.GetComponent<HealthController>();
-		if (!(component != null))
+		HealthController health = collision.gameObject.GetComponent<HealthController>();
+		if (health == null)
 		{
 			return;
 		}
 		if (isPlayer)
 		{
 			// The blood effect is destroyed after one second.
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(bloodSplat);
-			UnityEngine.Object.Destroy(gameObject, 1f);
-			gameObject.transform.position = collision.contacts[0].point;
-			component.getHitWithDamage(hitDamage, 1, true);
-			if ((bool)collision.gameObject.GetComponent<AIController>())
+			GameObject blood = (GameObject)Instantiate(bloodSplat);
+			Destroy(blood, 1f);
+			blood.transform.position = collision.contacts[0].point;
+			health.getHitWithDamage(hitDamage, 1, true);
+			if (collision.gameObject.GetComponent<AIController>())
 			{
 				collision.gameObject.GetComponent<AIController>().isNeedToChase = true;
 				collision.gameObject.GetComponent<AIController>().isAlert = true;
 				// Hitting a prisoner alerts every enemy-tagged object; each needs an AIController.
 				if (collision.gameObject.GetComponent<AIController>().is_prisoner)
 				{
-					GameObject[] array = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
-					GameObject[] array2 = array;
-					foreach (GameObject gameObject2 in array2)
+					foreach (GameObject enemy in GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY))
 					{
-						gameObject2.GetComponent<AIController>().isAlert = true;
-						gameObject2.GetComponent<AIController>().isNeedToChase = true;
+						enemy.GetComponent<AIController>().isAlert = true;
+						enemy.GetComponent<AIController>().isNeedToChase = true;
 					}
 				}
 				BgMusic2Enabler(true);
@@ -159,14 +153,14 @@ public class WeaponCollisionCheck : MonoBehaviour
 			{
 				return;
 			}
-			GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(bloodSplat);
-			UnityEngine.Object.Destroy(gameObject3, 1f);
-			gameObject3.transform.position = collision.contacts[0].point;
-			component.getHitWithDamage(hitDamage, 1, true);
+			GameObject blood = (GameObject)Instantiate(bloodSplat);
+			Destroy(blood, 1f);
+			blood.transform.position = collision.contacts[0].point;
+			health.getHitWithDamage(hitDamage, 1, true);
 		}
-		else if (isDownAnnim)
+		else if (isDownAnim)
 		{
-			component.getHitWithDamage(hitDamage, 1, true);
+			health.getHitWithDamage(hitDamage, 1, true);
 		}
 		else if (collision.gameObject.tag.Equals(Constants.TANK3D_TAG_FAMILY))
 		{
@@ -189,7 +183,7 @@ public class WeaponCollisionCheck : MonoBehaviour
 
 	public void SetIsDownAnim(bool isDown)
 	{
-		isDownAnnim = isDown;
+		isDownAnim = isDown;
 	}
 
 	/// <summary>
@@ -207,10 +201,10 @@ public class WeaponCollisionCheck : MonoBehaviour
 			}
 			return;
 		}
-		GameObject bgmusic3 = GameObject.FindGameObjectWithTag("BgMusic2");
-		if (bgmusic3 != null)
+		GameObject bgmusic = GameObject.FindGameObjectWithTag("BgMusic2");
+		if (bgmusic != null)
 		{
-			bgmusic3.GetComponent<AudioSource>().Stop();
+			bgmusic.GetComponent<AudioSource>().Stop();
 		}
 	}
 }

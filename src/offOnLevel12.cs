@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Object = System.Object;
 
 
 public class offOnLevel12 : MonoBehaviour
