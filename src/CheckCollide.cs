@@ -342,16 +342,16 @@ public class CheckCollide : MonoBehaviour {
 	/// such entry. The button is placed 100 units below lastObj and slides up to lastObj over 0.5
 	/// s. Example: lastObj at y = 40 means it starts at y = -60.
 	/// </summary>
-	void setActiveTrue(GameObject name){
+	void setActiveTrue(GameObject target){
 		GameObject lastObj = null;
 	   foreach (GameObject go in gos) {
-		   if(go!=name){
+		   if(go!=target){
 			   lastObj=go;
 		   }
 		   
 		}
 		foreach (GameObject go in gos) {
-			if(go==name){
+			if(go==target){
 				go.SetActive(true);
 				go.transform.position = new Vector3(lastObj.transform.position.x,lastObj.transform.position.y-100,lastObj.transform.position.z);
 				iTween.MoveTo(go, iTween.Hash(

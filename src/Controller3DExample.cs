@@ -269,8 +269,8 @@ public class Controller3DExample : MonoBehaviour
     {
         // The 2D input's y becomes the world z, so forward on the stick means forward on the
         // ground.
-        Vector3 vector3 = new Vector3(inputMovement.x, 0f, inputMovement.y);
-        CommonMovementMethod(vector3);
+        Vector3 groundMovement = new Vector3(inputMovement.x, 0f, inputMovement.y);
+        CommonMovementMethod(groundMovement);
     }
 
     //Move to position specified by the input movement Vector of 3

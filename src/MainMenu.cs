@@ -128,7 +128,7 @@ public class MainMenu : MonoBehaviour
 
     public bool isAttacking = false;
 
-    private TapdaqTest tapdatObj;
+    private TapdaqTest tapdaqObj;
 
     private bool isShowingConnectingForLeaderboard;
     private bool loadingEnergy;
@@ -137,8 +137,8 @@ public class MainMenu : MonoBehaviour
     {
         // Needs an object tagged "Tapdaq" that carries TapdaqTest in the scene; without it Start
         // throws here and nothing below it runs.
-        tapdatObj = GameObject.FindGameObjectWithTag ("Tapdaq").GetComponent<TapdaqTest> ();
-		TapDaqScreen = tapdatObj.Adpanel_MainMenu.GetComponent<AnimateTweenUsingPositionArray> ();
+        tapdaqObj = GameObject.FindGameObjectWithTag ("Tapdaq").GetComponent<TapdaqTest> ();
+		TapDaqScreen = tapdaqObj.Adpanel_MainMenu.GetComponent<AnimateTweenUsingPositionArray> ();
         showTapDaqMainmenuAd();
 
         Constants.isPlayPressed = true;		
@@ -206,13 +206,13 @@ public class MainMenu : MonoBehaviour
     public void showTapDaqMainmenuAd()
     {
         if(TapdaqTest.MainMenuNativeAd_State) {
-            tapdatObj.camera.SetActive(true);
+            tapdaqObj.camera.SetActive(true);
             TapDaqScreen.gameObject.SetActive(true);
 
             TapDaqScreen.MoveToPostion(0);
 
             GAManager.Instance.LogDesignEvent("TAPDAQ:MainMenuAdDisplay:"+Constants.Selected_Level);
-            tapdatObj.MainMenuAdImpression();
+            tapdaqObj.MainMenuAdImpression();
         }
     }
     public void hideTapDaqMainmenuAd()
@@ -222,7 +222,7 @@ public class MainMenu : MonoBehaviour
         if (TapdaqTest.MainMenuNativeAd_State)
         {
             TapDaqScreen.MoveToPostion(1);
-            tapdatObj.camera.SetActive(false);
+            tapdaqObj.camera.SetActive(false);
         }
     }
 

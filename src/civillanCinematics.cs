@@ -29,7 +29,7 @@ public class civillanCinematics : MonoBehaviour {
 	bool firsttime = true;
 
 
-    private bool killed = true;
+    private bool alive = true;
     private float totalHealth = 15f;
     // Update is called once per frame
     void Update () 
@@ -38,8 +38,8 @@ public class civillanCinematics : MonoBehaviour {
         // Woken every frame so the rigidbody never falls asleep while standing still.
         rigidbody.WakeUp();
 
-        // killed stays true while alive, so a dead civilian no longer follows.
-        if (startedFollowing == true && killed)
+        // A dead civilian no longer follows.
+        if (startedFollowing == true && alive)
         {
 
 
@@ -89,16 +89,16 @@ public class civillanCinematics : MonoBehaviour {
     {
         if (collision.gameObject.tag == Constants.TANK3D_TAG_ENEMY_WEAPON)
         {
-            // The hit that takes health to zero is the fatal one. killed then stays false, so the
+            // The hit that takes health to zero is the fatal one. alive then stays false, so the
             // death sound and game over happen only once.
             if (health > 0) health--;
             if (health <= 0)
             {
-                if (killed == true)
+                if (alive == true)
                 {
                     playSound(hitSound);
                     playSound(DeathSound);
-                    killed = false;
+                    alive = false;
 
                     anim.SetInteger("State", 2);
                     self.enabled = false;

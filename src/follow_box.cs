@@ -11,7 +11,7 @@ public class follow_box : MonoBehaviour {
 
 
 	private NavMeshAgent agent;
-	private bool temp;
+	private bool placing_markers;
 	private List<GameObject> objs = new List<GameObject>();
 	// Use this for initialization
 	void Start () {
@@ -21,15 +21,15 @@ public class follow_box : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		agent.destination = destination.transform.position;
-		if(!temp)
+		if(!placing_markers)
 		{
-			temp = true;
+			placing_markers = true;
 			// The flag lets only one marker pass run at a time; it is cleared when that pass ends.
-			StartCoroutine("temp_fn");
+			StartCoroutine("place_markers");
 		}
 	}
 
-	IEnumerator temp_fn()
+	IEnumerator place_markers()
 	{
 		float prev = 0;
 		Vector3 prev_pos = new Vector3(0,0,0);
@@ -64,6 +64,6 @@ public class follow_box : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 		foreach(GameObject go in objs)
 			Destroy(go);
-		temp = false;
+		placing_markers = false;
 	}
 }

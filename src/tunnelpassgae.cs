@@ -7,7 +7,7 @@ public class tunnelpassgae : MonoBehaviour {
 	
 	public GameObject fadeIn;
     AudioSource fadeInSound;
-	Vector3 playertransform;
+	Vector3 playerLocalPosition;
 	void Start () {
         fadeInSound = GameObject.FindGameObjectWithTag("FadeSound").GetComponent<AudioSource>();
 	}
@@ -20,26 +20,26 @@ public class tunnelpassgae : MonoBehaviour {
 	{
 		if(other.gameObject.tag == Constants.TANK3D_TAG_PLAYER)
 		{ 
-			playertransform = other.gameObject.transform.localPosition;
+			playerLocalPosition = other.gameObject.transform.localPosition;
 			fadeIn.SetActive(true);
 			
 			// The agent is turned off before the parent moves, so it cannot hold the player at its
 			// old navmesh spot.
 			other.gameObject.GetComponent<NavMeshAgent>().enabled = false;
             fadeInSound.Play();
-			// The fade is hidden 11 seconds after entry: 1 second here plus 10 in tempfunction.
-			Invoke("tempfunction",1f);
+			// The fade is hidden 11 seconds after entry: 1 second here plus 10 in ScheduleResetFade.
+			Invoke("ScheduleResetFade",1f);
             other.gameObject.transform.parent.transform.position += end_position_offset;
 			StartCoroutine(EnableNavMesh(other));
 		}
 	}
-	IEnumerator EnableNavMesh(Collider obj)
+	IEnumerator EnableNavMesh(Collider player)
 	{
 		yield return new WaitForSeconds(0.3f);
-		obj.gameObject.transform.localPosition = playertransform;
-		obj.gameObject.GetComponent<NavMeshAgent>().enabled = true;
+		player.gameObject.transform.localPosition = playerLocalPosition;
+		player.gameObject.GetComponent<NavMeshAgent>().enabled = true;
 	}
-	void tempfunction()
+	void ScheduleResetFade()
 	{
 		Invoke("ResetFade",10f);
 	}

@@ -175,25 +175,25 @@ public GameObject PropSciFiGun;
 	}
 	/// <summary>
 	/// Counts enemies that are destroyed or at zero health, out of those tagged 2 seconds after
-	/// start. Enemies[2] is read on the kick step, so that step needs at least three. The loop ends
-	/// when exactly three are down.
+	/// start. The kick step goes to an enemy still standing. The loop ends when exactly three are
+	/// down.
 	/// </summary>
 	IEnumerator CheckEnemyDeadCount()
 	{
 		yield return new WaitForSeconds(2.0f);
 		GameObject[] Enemies = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
 
-		PlayerFiring PF = Player.GetComponent<PlayerFiring>();
-		PF.enabled = false;
+		PlayerFiring firing = Player.GetComponent<PlayerFiring>();
+		firing.enabled = false;
         PropSciFiGun.SetActive(false);
-        bool true_false = false;
+        bool enemyHit = false;
         while (true)
         {
 			// EnemyCollide is a static flag set on a hit. It is cleared here so each hit is acted
 			// on once.
 			if (AttackAnimationEventReciever.EnemyCollide == true)
 			{
-				true_false = true;
+				enemyHit = true;
 				AttackAnimationEventReciever.EnemyCollide = false;
 			}
             int count = 0;
@@ -210,23 +210,23 @@ public GameObject PropSciFiGun;
             }
 			if (count == 0)
 			{
-				if (true_false)
+				if (enemyHit)
 				{
 					KickFightButton.SetActive(true);
 					KickFightHand.SetActive(true);
-					true_false = false;
+					enemyHit = false;
 					Enemies[0].GetComponent<Animator>().SetTrigger("StickPolicePunch");
 				}
 
 			}
 			else if (count == 1)
 			{
-				if (true_false)
+				if (enemyHit)
 				{                  
 					HandFightButton.SetActive(false);
 					KickFightButton.SetActive(true);
 					KickFightHand.SetActive(true);
-					true_false = false;
+					enemyHit = false;
 					System.Array.Find(Enemies, e => e != null && e.GetComponent<HealthController>().health > 0).GetComponent<Animator>().SetTrigger("StickPoliceKick");
 				}
 
@@ -243,13 +243,13 @@ public GameObject PropSciFiGun;
                 exG.target = LastEnemy.transform;
                 exG.camera = camFollow.gameObject.GetComponent<Camera>();
 				PropSciFiGun.SetActive(true);
-				PF.enabled = true;
-				true_false = false;
+				firing.enabled = true;
+				enemyHit = false;
 			}
 			else if (count == 3)
 			{
 				GuiObject.SetActive(false);
-				true_false = false;
+				enemyHit = false;
 				break;
 			}
 			yield return new WaitForEndOfFrame();

@@ -17,14 +17,14 @@ public class weaponColliderHandler : MonoBehaviour {
 	/// name. Every entry in weapons needs a Collider.
 	/// </summary>
 	private void enable_weapon_collider(){
-		foreach( GameObject i in weapons){
-			i.GetComponent<Collider>().enabled = true;
+		foreach( GameObject weapon in weapons){
+			weapon.GetComponent<Collider>().enabled = true;
 		}
 	}
 
 	private void disable_weapon_collider(){
-		foreach( GameObject i in weapons){
-			i.GetComponent<Collider>().enabled = false;
+		foreach( GameObject weapon in weapons){
+			weapon.GetComponent<Collider>().enabled = false;
 		}
 	}
     
