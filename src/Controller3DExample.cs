@@ -74,7 +74,7 @@ public class Controller3DExample : MonoBehaviour
 
         if (Constants.retryWithPromoTank && Constants.discountedWeaponInfo != null)
         {
-            _selectionPreviously = (int)Constants.discountedWeaponInfo.id - 1;
+            _selectionPreviously = Constants.discountedWeaponInfo.id - 1;
         }
     }
 
@@ -609,7 +609,7 @@ public class Controller3DExample : MonoBehaviour
         // While in the cart, the player's local position is set here and then held by Update.
         gameObject.transform.parent = current_location.transform; 
 
-        gameObject.transform.localPosition = new Vector3(-0.334f, 0.0f, 0.374f);
+        gameObject.transform.localPosition = player_pos;
         guiding_arrow.transform.localPosition = new Vector3(0.51f, 3.88f, -1.98f);
         Constants.is_inCart = true;
         CameraAngle.GetComponent<Camera>().fieldOfView = 77f;

@@ -525,9 +525,9 @@ public class MainMenu : MonoBehaviour
         energyFillText.text = energyFillDefault;
 
         // Energy is capped at 10; the refill button appears only below the cap.
-        energyFillButton.SetActive( (EnergyManager.EnergyValue < 10f) );
+        energyFillButton.SetActive( (EnergyManager.EnergyValue < EnergyManager.MAX_ENERGY) );
 
-        if (EnergyManager.EnergyValue == 10f)
+        if (EnergyManager.EnergyValue == EnergyManager.MAX_ENERGY)
         {
             energyFillText.text = "YOUR ENERGY IS CURRENTLY FULL";
             energyTime.text = " ";
